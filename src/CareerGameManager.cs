@@ -119,6 +119,9 @@ public class CareerGameManager : MonoBehaviour
 		acceptText.parentUIObject = acceptButton;
 		acceptText.positionCenter();
 		acceptText.hidden = true;
+
+		moneyText = text.addTextInstance("Money: $" + PlayerPrefs.GetInt("careerMoney"), 0, 0, 0.5f);
+		moneyText.positionFromTopLeft(0.01f, 0.2f);
 						
 		//Debrief panel
 		objectiveText = text.addTextInstance("        JOB INFO", 0, 0, 0.5f);
@@ -312,8 +315,6 @@ public class CareerGameManager : MonoBehaviour
 			PlayerPrefs.SetInt("careerMoney", 1500);
 			PlayerPrefs.Flush();
 			
-			// moneyText is never created in Start, so this line depends on it being assigned
-			// elsewhere.
 			moneyText.text = "Money: $"+PlayerPrefs.GetInt("careerMoney");
 		}
 		else

@@ -22,23 +22,33 @@ public class RestorePurchasesController : MonoBehaviour {
     #region UNITY_EVENTS
 
     void Start() {
+        InitStore();
     }
 
     void OnEnable() {
-	
+        BillingStore.billingSupportedEvent += billingSupportedEvent;
+        BillingStore.billingNotSupportedEvent += billingNotSupportedEvent;
+        BillingStore.transactionRestoredEvent += transactionRestoredEvent;
+        BillingStore.restoreFailedEvent += restoreFailedEvent;
+        BillingStore.restoreSucceededEvent += restoreSucceededEvent;
+        BillingStore.purchaseFailedEvent += purchaseFailedEvent;
     }
 
     #endregion
 
     #region FUNCTIONS
     public void InitStore() {
-	
+        BillingStore.init();
     }
 
     public void RestorePurchase() {
+        loadingWindow.SetActive(true);
+        BillingStore.restoreTransactions();
     }
 
     public void RemoveAdsPressed() {
+        loadingPurchaseWindow.SetActive(true);
+        BillingStore.purchaseProduct(SKU_HUGE_LEVEL);
     }
 
     #endregion

@@ -1,0 +1,44 @@
+// Stand-in for the ads network: no ads are shown, but each ad kind keeps its state. A fetch makes an
+// ad available and tells the listener "available"; show of an available ad tells it "show" (a
+// rewarded ad also "incentivized_result_complete"), then "hide", and the ad is used up.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class HeyzapAds {
+	public const int FLAG_NO_OPTIONS = 0;
+	public static bool started { get; private set; }
+	public static void start(string publisherId, int options) { started = true; }
+}
+
+public class HZAd<T> {
+	public delegate void AdDisplayListener(string adState, string adTag);
+
+	static AdDisplayListener listener;
+	static readonly HashSet<string> available = new HashSet<string>();
+	static readonly bool rewarded = typeof(T) == typeof(HZIncentivizedAd);
+
+	static HZAd() { Engine.OnReset += () => { available.Clear(); listener = null; }; }
+
+	public static void setDisplayListener(AdDisplayListener value) { listener = value; }
+
+	static void tell(string state, string tag) { if (listener != null) listener(state, tag); }
+
+	public static void fetch(string tag = "default") {
+		available.Add(tag);
+		tell("available", tag);
+	}
+
+	public static bool isAvailable(string tag = "default") { return available.Contains(tag); }
+
+	public static void show(string tag = "default") {
+		if (!available.Remove(tag)) return;
+		tell("show", tag);
+		if (rewarded) tell("incentivized_result_complete", tag);
+		tell("hide", tag);
+	}
+}
+
+public class HZIncentivizedAd : HZAd<HZIncentivizedAd> {}
+
+public class HZVideoAd : HZAd<HZVideoAd> {}
+public class HZInterstitialAd : HZAd<HZInterstitialAd> {}
