@@ -16,8 +16,10 @@ public class HZAd<T> {
 	static AdDisplayListener listener;
 	static readonly HashSet<string> available = new HashSet<string>();
 	static readonly bool rewarded = typeof(T) == typeof(HZIncentivizedAd);
+	/// <summary>How many ads of this kind were shown.</summary>
+	public static int shows { get; private set; }
 
-	static HZAd() { Engine.OnReset += () => { available.Clear(); listener = null; }; }
+	static HZAd() { Engine.OnReset += () => { available.Clear(); listener = null; shows = 0; }; }
 
 	public static void setDisplayListener(AdDisplayListener value) { listener = value; }
 
@@ -32,6 +34,7 @@ public class HZAd<T> {
 
 	public static void show(string tag = "default") {
 		if (!available.Remove(tag)) return;
+		shows++;
 		tell("show", tag);
 		if (rewarded) tell("incentivized_result_complete", tag);
 		tell("hide", tag);
