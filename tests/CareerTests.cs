@@ -5,18 +5,12 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
 /// <summary>Jobs 12, 13 and 14: the career depot, the European roads career and the training centre.</summary>
 public class CareerTests {
-	static T Child<T>(Component parent, string name) where T : Component, new() {
-		T child = new GameObject(name).AddComponent<T>();
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	static CareerGameManager Depot() {
 		CareerGameManager depot = Host.Build<CareerGameManager>("Career Game Manager");
 		depot.trailer.AddComponent<Rigidbody>();
 		depot.truckMaterial.AddComponent<Renderer>();
 		depot.trailerSpawnPoint.position = new Vector3(5, 0, 5);
-		depot.destinations = new[] { Child<CareerDestination>(depot, "Warehouse").gameObject };
+		depot.destinations = new[] { Scene.Part<CareerDestination>("Warehouse", depot).gameObject };
 		depot.destinations[0].SetActive(false);
 		depot.trailers = new[] { new GameObject("Container") };
 		Engine.Step(0.02f);
@@ -48,7 +42,7 @@ public class CareerTests {
 	public void GarageIsBoughtOnlyWithFifteenThousand() {
 		Host.Fresh();
 		CareerGameManager depot = Depot();
-		GarageEntryAndBuyPoint garage = Child<GarageEntryAndBuyPoint>(depot, "Garage");
+		GarageEntryAndBuyPoint garage = Scene.Part<GarageEntryAndBuyPoint>("Garage", depot);
 		PlayerPrefs.SetInt("careerMoney", 3000);
 		Host.Enter(garage, "Player Truck");
 		Assert.Contains("Property: Garage\nCost: $15.000", Host.Texts());
@@ -67,7 +61,7 @@ public class CareerTests {
 	public void ResprayNeedsTheMoneyAndTheColourComesBackOnTheNextStart() {
 		string data = Host.Fresh();
 		CareerGameManager depot = Depot();
-		Host.Enter(Child<GarageTruckResprayPoint>(depot, "Respray"), "Player Truck");
+		Host.Enter(Scene.Part<GarageTruckResprayPoint>("Respray", depot), "Player Truck");
 		Host.Press("Color: Blue");
 		Assert.Contains("Color: Green", Host.Texts());
 		PlayerPrefs.SetInt("careerMoney", 2000);
@@ -102,7 +96,7 @@ public class CareerTests {
 		Host.Fresh();
 		EuropeanRoadsCareerGameManager career = Host.Build<EuropeanRoadsCareerGameManager>("Career Game Manager");
 		career.trailer.AddComponent<Rigidbody>();
-		career.destinations = new[] { Child<EuropeanRoadsCareerDestination>(career, "Port").gameObject };
+		career.destinations = new[] { Scene.Part<EuropeanRoadsCareerDestination>("Port", career).gameObject };
 		career.trailers = new[] { new GameObject("Container") };
 		Engine.Step(0.02f);
 		Assert.Contains("Money: $0", Host.Texts());
@@ -118,14 +112,12 @@ public class CareerTests {
 		centre.truck.name = truckName;
 		centre.trailer.AddComponent<Rigidbody>();
 		centre.truckMaterial.AddComponent<Renderer>();
-		centre.destinations = new[] { Child<CareerDestinationNGUI>(centre, "Harbour").gameObject };
+		centre.destinations = new[] { Scene.Part<CareerDestinationNGUI>("Harbour", centre).gameObject };
 		centre.trailers = new[] { new GameObject("Container") };
 		centre.noMoreJobsLabel.SetActive(false);
 		Engine.Step(0.02f);
 		return centre;
 	}
-
-	static int Money(string text) { return (int)decimal.Parse(text.Substring(text.IndexOf('$')), NumberStyles.Currency); }
 
 	[Fact]
 	public void TrainingCentreOffersCappedJobsAndPaysTheOfferOnDelivery() {
@@ -137,7 +129,7 @@ public class CareerTests {
 		Assert.Equal("Job description: deliver the trailer from park spot to the Harbour", centre.jobDescriptionLabel.text);
 		centre.NextJob();
 		centre.NextJob();
-		int offer = Money(centre.moneyOfferLabel.text);
+		int offer = Scene.Money(centre.moneyOfferLabel.text);
 		Assert.InRange(offer, 1525, 2049);
 		Assert.False(centre.noMoreJobsLabel.activeSelf);
 		centre.NextJob();
@@ -145,7 +137,7 @@ public class CareerTests {
 		centre.NextJob();
 		Assert.True(centre.noMoreJobsLabel.activeSelf);
 		Assert.False(centre.nextJobButton.activeSelf);
-		offer = Money(centre.moneyOfferLabel.text);
+		offer = Scene.Money(centre.moneyOfferLabel.text);
 
 		centre.AcceptJob();
 		Assert.Equal("Current destination: Harbour", centre.currentDestinationLabel.text);
@@ -167,7 +159,7 @@ public class CareerTests {
 		Assert.False(centre.onMission);
 
 		PlayerPrefs.SetInt("careerMoney", 40000);
-		Child<GarageBuyPointNGUI>(centre, "Garage").SendMessage("OnTriggerEnter", (Collider)null);
+		Scene.Part<GarageBuyPointNGUI>("Garage", centre).SendMessage("OnTriggerEnter", (Collider)null);
 		centre.BuyGarage();
 		Assert.False(centre.garageBuyWindow.activeSelf);
 		Assert.True(centre.garageDoor1.activeSelf);
@@ -177,7 +169,7 @@ public class CareerTests {
 		Assert.False(centre.garageDoor1.activeSelf || centre.garageBuyIndicator.activeSelf);
 
 		centre.resprayWindow.SetActive(false);
-		Child<GarageTruckResprayPointNGUI>(centre, "Respray").SendMessage("OnTriggerEnter", (Collider)null);
+		Scene.Part<GarageTruckResprayPointNGUI>("Respray", centre).SendMessage("OnTriggerEnter", (Collider)null);
 		Assert.True(centre.resprayWindow.activeSelf);
 		centre.ResprayColorButtonPressed();
 		centre.ResprayButtonPressed();

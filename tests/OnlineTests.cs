@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,12 +6,6 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 /// <summary>Jobs 5, 23, 24, 25 and 26: the online menu, the lobby, networked vehicles, the online
 /// career and the online vehicle choice.</summary>
 public class OnlineTests {
-	static T Part<T>(string name, Component parent) where T : Component, new() {
-		T part = new GameObject(name).AddComponent<T>();
-		part.transform.parent = parent.transform;
-		return part;
-	}
-
 	static NetworkTruck TruckPrefab() {
 		NetworkTruck truck = new GameObject("MP US Truck").AddComponent<NetworkTruck>();
 		GameObject root = truck.gameObject;
@@ -28,17 +21,17 @@ public class OnlineTests {
 		root.AddComponent<Axles>();
 		root.AddComponent<AerodynamicResistance>();
 		root.AddComponent<ColliderBreakMP>();
-		truck.wheels = new[] { Part<Wheel>("Wheel FL", truck), Part<Wheel>("Wheel FR", truck) };
-		truck.colliders = new[] { Part<Collider>("Body", truck) };
-		truck.exteriorModel = Part<Transform>("Exterior", truck).gameObject;
+		truck.wheels = new[] { Scene.Part<Wheel>("Wheel FL", truck), Scene.Part<Wheel>("Wheel FR", truck) };
+		truck.colliders = new[] { Scene.Part<Collider>("Body", truck) };
+		truck.exteriorModel = Scene.Part<Transform>("Exterior", truck).gameObject;
 		truck.exteriorModel.layer = 8;
-		truck.interiorHolder = Part<Transform>("Interior", truck).gameObject;
-		truck.cameras = new[] { "Exterior", "Rear Left", "Rear Right", "Interior" }.Select(n => Part<Camera>(n + " Camera", truck).gameObject).ToArray();
-		truck.cameraGameObject = Part<Transform>("Camera Holder", truck).gameObject;
-		truck.dashBoard = Part<Transform>("Dashboard", truck).gameObject;
-		truck.fuelTanks = new[] { Part<FuelTank>("Fuel Tank", truck).gameObject };
-		truck.trailerConnectionPoint = Part<Collider>("Hitch", truck).gameObject;
-		truck.playerNameLabel = Part<UILabel>("Name", truck);
+		truck.interiorHolder = Scene.Part<Transform>("Interior", truck).gameObject;
+		truck.cameras = new[] { "Exterior", "Rear Left", "Rear Right", "Interior" }.Select(n => Scene.Part<Camera>(n + " Camera", truck).gameObject).ToArray();
+		truck.cameraGameObject = Scene.Part<Transform>("Camera Holder", truck).gameObject;
+		truck.dashBoard = Scene.Part<Transform>("Dashboard", truck).gameObject;
+		truck.fuelTanks = new[] { Scene.Part<FuelTank>("Fuel Tank", truck).gameObject };
+		truck.trailerConnectionPoint = Scene.Part<Collider>("Hitch", truck).gameObject;
+		truck.playerNameLabel = Scene.Part<UILabel>("Name", truck);
 		Engine.Prefab(root);
 		return truck;
 	}
@@ -49,8 +42,8 @@ public class OnlineTests {
 		trailer.gameObject.AddComponent<NetworkView>();
 		trailer.gameObject.AddComponent<CarDynamics>();
 		trailer.gameObject.AddComponent<Axles>();
-		trailer.wheels = Enumerable.Range(0, 6).Select(i => Part<Wheel>("Wheel " + i, trailer)).ToArray();
-		trailer.colliders = new[] { Part<Collider>("Body", trailer) };
+		trailer.wheels = Enumerable.Range(0, 6).Select(i => Scene.Part<Wheel>("Wheel " + i, trailer)).ToArray();
+		trailer.colliders = new[] { Scene.Part<Collider>("Body", trailer) };
 		return Engine.Prefab(trailer.gameObject);
 	}
 
@@ -58,7 +51,7 @@ public class OnlineTests {
 		new GameObject("Game Manager").AddComponent<GameManager>().mainCamera = new GameObject("Main Camera");
 		OnlineCareer career = Host.Build<OnlineCareer>("Online Career Manager");
 		career.playGUI = Host.Build<OnlineGameGUI>("Play GUI");
-		career.destinations = new[] { Part<OnlineDestination>("Harbour", career).gameObject };
+		career.destinations = new[] { Scene.Part<OnlineDestination>("Harbour", career).gameObject };
 		career.destinations[0].SetActive(false);
 		career.trailer = TrailerPrefab();
 		career.trailers = new[] { new GameObject("Container") };
@@ -71,14 +64,12 @@ public class OnlineTests {
 		GameObject row = new GameObject("Server Row");
 		row.AddComponent<UIButton>();
 		row.AddComponent<ServerElementDataHolder>();
-		Part<UILabel>("Name", row.transform);
-		Part<UILabel>("Players", row.transform);
+		Scene.Part<UILabel>("Name", row.transform);
+		Scene.Part<UILabel>("Players", row.transform);
 		network.serverElement = Engine.Prefab(row);
 		Engine.Step(0.02f);
 		return network;
 	}
-
-	static int Money(string text) { return (int)decimal.Parse(text.Substring(text.IndexOf('$')).Split(' ')[0], NumberStyles.Currency); }
 
 	[Fact]
 	public void OnlineMenuRewardsACompletedAdAndOpensItsWindows() {
@@ -206,9 +197,9 @@ public class OnlineTests {
 		player.gameObject.AddComponent<NetworkView>().isMine = mine;
 		player.gameObject.AddComponent<Rigidbody>();
 		player.truckMain = player.gameObject;
-		player.centerOfMass = Part<Transform>("Center Of Mass", player);
+		player.centerOfMass = Scene.Part<Transform>("Center Of Mass", player);
 		player.physicsMaterials = new[] { "Track", "Grass", "Sand", "Offroad", "Oil" }.Select(n => new PhysicMaterial { name = n }).ToArray();
-		player.wheelGO = Enumerable.Range(0, 4).Select(i => Part<Transform>("Wheel " + i, player).gameObject).ToArray();
+		player.wheelGO = Enumerable.Range(0, 4).Select(i => Scene.Part<Transform>("Wheel " + i, player).gameObject).ToArray();
 		player.wheelModel = Enumerable.Range(0, 4).Select(i => new GameObject("Wheel Model " + i)).ToArray();
 		player.wheels = new Wheel[4];
 		Engine.Step(0.02f);
@@ -269,7 +260,7 @@ public class OnlineTests {
 		Host.Enter(career, "Player Truck");
 		Assert.True(career.jobSelectionWindow.activeSelf);
 		Assert.EndsWith("to the Harbour", career.jobDescriptionLabel.text);
-		int offer = Money(career.moneyOfferLabel.text);
+		int offer = Scene.Money(career.moneyOfferLabel.text);
 		career.AcceptJob();
 		Engine.Step(0.02f);
 		Assert.True(career.destinations[0].activeSelf);
@@ -280,7 +271,7 @@ public class OnlineTests {
 
 		Host.Enter(career.destinations[0].transform, "Trailer Connection Point");
 		Assert.Equal(offer, PlayerPrefs.GetInt("careerMoney"));
-		Assert.Equal(offer, Money(career.transferedMoneyLabel.text));
+		Assert.Equal(offer, Scene.Money(career.transferedMoneyLabel.text));
 		Assert.EndsWith(" has been transfered to your bank account.", career.transferedMoneyLabel.text);
 		Assert.Equal(1, HZVideoAd.shows);
 		Assert.Null(career.truck.GetComponent<CharacterJoint>());
@@ -304,7 +295,7 @@ public class OnlineTests {
 		Host.Fresh();
 		OnlineScene();
 		OnlineCareer career = GameObject.Find("Online Career Manager").GetComponent<OnlineCareer>();
-		FuelTank tank = Part<FuelTank>("Fuel Tank", career.truck.transform);
+		FuelTank tank = Scene.Part<FuelTank>("Fuel Tank", career.truck.transform);
 		tank.tankCapacity = 400;
 		OnlineGasStation station = Host.Build<OnlineGasStation>("Gas Station");
 		PlayerPrefs.SetInt("careerMoney", 600);
