@@ -6,8 +6,7 @@ using UnityEngine;
 
 public static class HeyzapAds {
 	public const int FLAG_NO_OPTIONS = 0;
-	public static bool started { get; private set; }
-	public static void start(string publisherId, int options) { started = true; }
+	public static void start(string publisherId, int options) {}
 }
 
 public class HZAd<T> {

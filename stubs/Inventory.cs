@@ -61,7 +61,6 @@ public class InvEquipment : MonoBehaviour {
 }
 
 public class UIItemStorage : MonoBehaviour {
-	public int maxItemCount = 8;
 	readonly Dictionary<int, InvGameItem> items = new Dictionary<int, InvGameItem>();
 
 	public InvGameItem GetItem(int slot) {
@@ -70,7 +69,6 @@ public class UIItemStorage : MonoBehaviour {
 	}
 
 	public InvGameItem Replace(int slot, InvGameItem item) {
-		if (slot < 0 || slot >= maxItemCount) return item;
 		InvGameItem previous = GetItem(slot);
 		items[slot] = item;
 		return previous;

@@ -38,8 +38,6 @@ namespace UnityEngine {
 			obj.destroyed = true;
 		}
 
-		public static void Destroy(Object obj, float delay) { Destroy(obj); }
-
 		public static T Instantiate<T>(T original) where T : Object {
 			var go = original as GameObject;
 			return go != null ? (T)(Object)Clone(go, go.transform.position, go.transform.rotation) : original;
@@ -131,8 +129,6 @@ namespace UnityEngine {
 		public bool activeSelf { get; internal set; }
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") {}
-
 		public GameObject(string name) {
 			this.name = name;
 			activeSelf = true;
@@ -177,7 +173,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
 		public new string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
