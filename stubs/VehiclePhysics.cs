@@ -22,6 +22,7 @@ public class FuelTank : MonoBehaviour {
 
 public class MobileCarController : MonoBehaviour {
 	/// <summary>A touch control and the screen texture that draws it.</summary>
+	[System.Serializable]
 	public class TouchButton {
 		public GUITexture texture;
 	}
@@ -37,6 +38,7 @@ public class Wheel : MonoBehaviour {
 	public GameObject model;
 }
 
+[System.Serializable]
 public class Axle {
 	public Wheel leftWheel;
 	public Wheel rightWheel;

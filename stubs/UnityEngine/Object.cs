@@ -48,7 +48,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Clones a GameObject with its children and components; references into the cloned
-		/// hierarchy point into the clone, and list and array fields are copied.</summary>
+		/// hierarchy point into the clone, and list, array and [Serializable] class fields are copied.</summary>
 		static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation) {
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(original, null, map);
@@ -104,6 +104,12 @@ namespace UnityEngine {
 				var l = (IList)Activator.CreateInstance(value.GetType());
 				foreach (object item in list) l.Add(CopyValue(item, map));
 				return l;
+			}
+			Type type = value == null ? null : value.GetType();
+			if (type != null && type.IsClass && type != typeof(string) && type.IsDefined(typeof(SerializableAttribute), false)) {
+				object copy = Activator.CreateInstance(type);
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public)) f.SetValue(copy, CopyValue(f.GetValue(value), map));
+				return copy;
 			}
 			return value;
 		}
