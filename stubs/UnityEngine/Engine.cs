@@ -58,13 +58,14 @@ namespace UnityEngine {
 			Action[] answers = nextFrame.ToArray();
 			nextFrame.Clear();
 			foreach (Action a in answers) a();
-			MonoBehaviour[] fresh = Live().Where(b => !b.started).ToArray();
+			MonoBehaviour[] fresh = Behaviours().Where(b => Alive(b) && !b.started).ToArray();
 			foreach (MonoBehaviour b in fresh)
 				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); Call(b, "OnEnable"); }
 			foreach (MonoBehaviour b in fresh)
 				if (Alive(b) && !b.started) { b.started = true; Call(b, "Start"); }
-			foreach (MonoBehaviour b in Live()) if (Running(b)) Call(b, "FixedUpdate");
-			foreach (MonoBehaviour b in Live()) if (Running(b)) Call(b, "Update");
+			MonoBehaviour[] started = Behaviours().Where(b => b.started).ToArray();
+			foreach (MonoBehaviour b in started) if (Running(b)) Call(b, "FixedUpdate");
+			foreach (MonoBehaviour b in started) if (Running(b)) Call(b, "Update");
 			foreach (Repeat r in invokes.ToArray())
 				while (Running(r.owner) && r.due <= Time.time && invokes.Contains(r)) {
 					r.due += Math.Max(r.rate, 0.0001f);
@@ -72,11 +73,12 @@ namespace UnityEngine {
 				}
 			foreach (Coroutine c in coroutines.ToArray())
 				if (Running(c.owner) && c.Ready && !c.MoveNext()) coroutines.Remove(c);
-			foreach (MonoBehaviour b in Live()) if (Running(b)) Call(b, "LateUpdate");
+			foreach (MonoBehaviour b in started) if (Running(b)) Call(b, "LateUpdate");
 		}
 
-		static MonoBehaviour[] Live() {
-			return objects.ToArray().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled).ToArray();
+		/// <summary>The behaviours of the scene's objects; each phase checks that they still run.</summary>
+		static MonoBehaviour[] Behaviours() {
+			return objects.ToArray().SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray()).ToArray();
 		}
 
 		static bool Alive(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
