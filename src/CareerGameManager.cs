@@ -363,12 +363,7 @@ public class CareerGameManager : MonoBehaviour
 		messageButtonText.hidden = false;
 		messagePanel.hidden = false;
 		
-		if(buy)
-		{
-			// The purchase flag stays on the button after it is set. Every later Close on this
-			// panel is treated as a purchase attempt until the garage is owned.
-			messageButton.userData = "1";
-		}
+		messageButton.userData = buy ? "1" : null;
 	}
 	
 	void hideMessage(UIButtonNGUI button)

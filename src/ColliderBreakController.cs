@@ -14,7 +14,15 @@ public class ColliderBreakController : MonoBehaviour
 	void OnJointBreak(float breakForce)
 	{
 		GameObject careerManager = GameObject.Find("Career Game Manager");
-		careerManager.GetComponent<CareerGameManager>().trailerDestroyed();
-		careerManager.GetComponent<CareerGameManager>().displayMessage("Mission failed!\nCargo destroyed!", "Continue");
+		if(careerManager.GetComponent<CareerGameManager>())
+		{
+			careerManager.GetComponent<CareerGameManager>().trailerDestroyed();
+			careerManager.GetComponent<CareerGameManager>().displayMessage("Mission failed!\nCargo destroyed!", "Continue");
+		}
+		else
+		{
+			careerManager.GetComponent<EuropeanRoadsCareerGameManager>().trailerDestroyed();
+			careerManager.GetComponent<EuropeanRoadsCareerGameManager>().displayMessage("Mission failed!\nCargo destroyed!", "Continue");
+		}
 	}
 }

@@ -323,15 +323,12 @@ public class EuropeanRoadsCareerGameManager : MonoBehaviour
 		messageButtonText.hidden = 		false;
 		messagePanel.hidden = 			false;
 		
-		if(buy){
-			messageButton.userData = "1";
-		}
+		messageButton.userData = buy ? "1" : null;
 	}
 	
 	void hideMessage( UIButtonNGUI button )
 	{
-		// Only a message shown with buy set tags the button with "1", and nothing here clears the
-		// tag, so every later close of this panel tries the purchase.
+		// Only a message shown with buy tags the button with "1".
 		if((button.userData as string) == "1"){
 			// The garage can be bought once; after "careerGarageDemo" exists, closing never
 			// charges again.

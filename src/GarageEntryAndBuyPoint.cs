@@ -7,13 +7,19 @@ public class GarageEntryAndBuyPoint : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c) {
 		if(!PreviewLabs.PlayerPrefs.HasKey("careerGarageDemo")) {
-			transform.parent.GetComponent<CareerGameManager>().displayMessage("Property: Garage\nCost: $15.000", "Buy", true);
+			if(transform.parent.GetComponent<CareerGameManager>())
+				transform.parent.GetComponent<CareerGameManager>().displayMessage("Property: Garage\nCost: $15.000", "Buy", true);
+			else
+				transform.parent.GetComponent<EuropeanRoadsCareerGameManager>().displayMessage("Property: Garage\nCost: $15.000", "Buy", true);
 		}
 	}
 	
 	void OnTriggerExit(Collider c) {
 		if(!PreviewLabs.PlayerPrefs.HasKey("careerGarageDemo")) {
-			transform.parent.GetComponent<CareerGameManager>().hideMessageOnColliderExit();
+			if(transform.parent.GetComponent<CareerGameManager>())
+				transform.parent.GetComponent<CareerGameManager>().hideMessageOnColliderExit();
+			else
+				transform.parent.GetComponent<EuropeanRoadsCareerGameManager>().hideMessageOnColliderExit();
 		}
 	}
 }

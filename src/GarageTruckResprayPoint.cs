@@ -6,11 +6,17 @@ using UnityEngine;
 public class GarageTruckResprayPoint : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c) {
-		// Requires a CareerGameManager on the parent object.
-		transform.parent.GetComponent<CareerGameManager>().displayResprayPanel();
+		// Requires a CareerGameManager or an EuropeanRoadsCareerGameManager on the parent object.
+		if(transform.parent.GetComponent<CareerGameManager>())
+			transform.parent.GetComponent<CareerGameManager>().displayResprayPanel();
+		else
+			transform.parent.GetComponent<EuropeanRoadsCareerGameManager>().displayResprayPanel();
 	}
 	
 	void OnTriggerExit(Collider c) {
-		transform.parent.GetComponent<CareerGameManager>().hideResprayPanel();
+		if(transform.parent.GetComponent<CareerGameManager>())
+			transform.parent.GetComponent<CareerGameManager>().hideResprayPanel();
+		else
+			transform.parent.GetComponent<EuropeanRoadsCareerGameManager>().hideResprayPanel();
 	}
 }

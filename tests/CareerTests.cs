@@ -39,7 +39,7 @@ public class CareerTests {
 	}
 
 	[Fact]
-	public void GarageIsBoughtOnlyWithFifteenThousand() {
+	public void GarageIsBoughtOnlyWithFifteenThousandAndOnlyByBuy() {
 		Host.Fresh();
 		CareerGameManager depot = Depot();
 		GarageEntryAndBuyPoint garage = Scene.Part<GarageEntryAndBuyPoint>("Garage", depot);
@@ -48,8 +48,13 @@ public class CareerTests {
 		Assert.Contains("Property: Garage\nCost: $15.000", Host.Texts());
 		Host.Press("Buy");
 		Assert.DoesNotContain("Buy", Host.Texts());
+		PlayerPrefs.SetInt("careerMoney", 15000);
+		Host.Enter(depot, "Player Truck");
+		Host.Press("Accept!");
+		Host.Enter(depot.destinations[0].transform, "Trailer Connection Point");
+		Host.Press("Continue");
+		Assert.Equal(16500, PlayerPrefs.GetInt("careerMoney"));
 		Assert.True(depot.garageDoor1.activeSelf);
-		PlayerPrefs.SetInt("careerMoney", 16500);
 		Host.Enter(garage, "Player Truck");
 		Host.Press("Buy");
 		Assert.False(depot.garageDoor1.activeSelf || depot.garageDoor2.activeSelf || depot.garageDoor3.activeSelf);
@@ -92,19 +97,56 @@ public class CareerTests {
 	}
 
 	[Fact]
-	public void EuropeanRoadsShowTheMoneyFromTheStart() {
+	public void EuropeanRoadsShowTheMoneyFromTheStartAndRunTheDepotsJobs() {
 		Host.Fresh();
 		EuropeanRoadsCareerGameManager career = Host.Build<EuropeanRoadsCareerGameManager>("Career Game Manager");
 		career.trailer.AddComponent<Rigidbody>();
+		career.truckMaterial.AddComponent<Renderer>();
+		career.trailerSpawnPoint.position = new Vector3(5, 0, 5);
 		career.destinations = new[] { Scene.Part<EuropeanRoadsCareerDestination>("Port", career).gameObject };
 		career.trailers = new[] { new GameObject("Container") };
 		Engine.Step(0.02f);
 		Assert.Contains("Money: $0", Host.Texts());
 		Host.Enter(career, "Player Truck");
 		Host.Press("Accept!");
+		career.trailer.transform.position = Vector3.zero;
+		career.truck.AddComponent<ColliderBreakController>().SendMessage("OnJointBreak", 25000f);
+		Assert.Contains("Mission failed!\nCargo destroyed!", Host.Texts());
+		Assert.False(career.onMission || career.trailer.activeSelf);
+		Assert.True(career.trailer.GetComponent<Rigidbody>().isKinematic);
+		Assert.Equal(new Vector3(5, 0, 5), career.trailer.transform.position);
+		Host.Press("Continue");
+		Host.Enter(career, "Player Truck");
+		Host.Press("Accept!");
 		Host.Enter(career.destinations[0].transform, "Trailer Connection Point");
 		Assert.Contains("Money: $1500", Host.Texts());
 		Assert.Contains("Job Completed!", Host.Texts());
+
+		GarageEntryAndBuyPoint garage = Scene.Part<GarageEntryAndBuyPoint>("Garage", career);
+		Host.Enter(garage, "Player Truck");
+		Assert.Contains("Property: Garage\nCost: $15.000", Host.Texts());
+		Host.Press("Buy");
+		Assert.Equal(1500, PlayerPrefs.GetInt("careerMoney"));
+		PlayerPrefs.SetInt("careerMoney", 16500);
+		Host.Enter(garage, "Player Truck");
+		garage.SendMessage("OnTriggerExit", (Collider)null);
+		Assert.DoesNotContain("Buy", Host.Texts());
+		Host.Enter(garage, "Player Truck");
+		Host.Press("Buy");
+		Assert.True(PlayerPrefs.GetBool("careerGarageDemo"));
+		Assert.Contains("Money: $1500", Host.Texts());
+
+		GarageTruckResprayPoint respray = Scene.Part<GarageTruckResprayPoint>("Respray", career);
+		Host.Enter(respray, "Player Truck");
+		respray.SendMessage("OnTriggerExit", (Collider)null);
+		Assert.DoesNotContain("Accept", Host.Texts());
+		Host.Enter(respray, "Player Truck");
+		Host.Press("Color: Blue");
+		PlayerPrefs.SetInt("careerMoney", 2500);
+		Host.Press("Accept");
+		Assert.Same(career.greenTex, career.truckMaterial.GetComponent<Renderer>().material.GetTexture("_MainTex"));
+		Assert.Equal(1, PlayerPrefs.GetInt("truckColor"));
+		Assert.Equal(0, PlayerPrefs.GetInt("careerMoney"));
 	}
 
 	static TrainingCenterManagerNGUI TrainingCentre(string truckName = "Truck 1") {
