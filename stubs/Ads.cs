@@ -1,12 +1,21 @@
 // Stand-in for the ads network: no ads are shown, but each ad kind keeps its state. A fetch makes an
 // ad available and tells the listener "available"; show of an available ad tells it "show" (a
-// rewarded ad also "incentivized_result_complete"), then "hide", and the ad is used up.
+// rewarded ad also "incentivized_result_complete"), then "hide", and the ad is used up. Once start
+// has run, the network fetches interstitials by itself: one is available after start and a new one
+// after each is shown; before start, none is.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class HeyzapAds {
 	public const int FLAG_NO_OPTIONS = 0;
-	public static void start(string publisherId, int options) {}
+	internal static bool started;
+
+	static HeyzapAds() { Engine.OnReset += () => started = false; }
+
+	public static void start(string publisherId, int options) {
+		started = true;
+		HZInterstitialAd.fetch();
+	}
 }
 
 public class HZAd<T> {
@@ -37,6 +46,7 @@ public class HZAd<T> {
 		tell("show", tag);
 		if (rewarded) tell("incentivized_result_complete", tag);
 		tell("hide", tag);
+		if (typeof(T) == typeof(HZInterstitialAd) && HeyzapAds.started) fetch(tag);
 	}
 }
 

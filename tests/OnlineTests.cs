@@ -253,6 +253,9 @@ public class OnlineTests {
 	[Fact]
 	public void OnlineCareerPaysADeliveryWithAVideoAdAndABrokenHitchEndsTheJob() {
 		Host.Fresh();
+		Host.Build<OnlineMainMenuGUI>("Online Menu");
+		Engine.Step(0.02f);
+		Application.LoadLevel("Online");
 		OnlineScene();
 		OnlineCareer career = GameObject.Find("Online Career Manager").GetComponent<OnlineCareer>();
 		Assert.Equal("Money $0.00", career.moneyLabel.text);
@@ -281,13 +284,18 @@ public class OnlineTests {
 		career.AcceptJob();
 		Engine.Step(0.02f);
 		trailer = career.networkTrailerMine;
-		HZInterstitialAd.fetch();
-		new GameObject("Truck").AddComponent<ColliderBreakMP>().SendMessage("OnJointBreak", 1f);
+		ColliderBreakMP hitch = new GameObject("Truck").AddComponent<ColliderBreakMP>();
+		hitch.SendMessage("OnJointBreak", 1f);
 		Assert.True(career.trailerDestroyedWindow.activeSelf);
 		Assert.False(career.onMission);
 		Assert.Equal(1, HZInterstitialAd.shows);
 		Assert.True(trailer == null);
 		Assert.Equal(offer, PlayerPrefs.GetInt("careerMoney"));
+		Host.Enter(career, "Player Truck");
+		career.AcceptJob();
+		Engine.Step(0.02f);
+		hitch.SendMessage("OnJointBreak", 1f);
+		Assert.Equal(2, HZInterstitialAd.shows);
 	}
 
 	[Fact]
