@@ -34,6 +34,15 @@ public class RestorePurchasesController : MonoBehaviour {
         BillingStore.purchaseFailedEvent += purchaseFailedEvent;
     }
 
+    void OnDisable() {
+        BillingStore.billingSupportedEvent -= billingSupportedEvent;
+        BillingStore.billingNotSupportedEvent -= billingNotSupportedEvent;
+        BillingStore.transactionRestoredEvent -= transactionRestoredEvent;
+        BillingStore.restoreFailedEvent -= restoreFailedEvent;
+        BillingStore.restoreSucceededEvent -= restoreSucceededEvent;
+        BillingStore.purchaseFailedEvent -= purchaseFailedEvent;
+    }
+
     #endregion
 
     #region FUNCTIONS

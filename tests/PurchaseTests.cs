@@ -43,4 +43,19 @@ public class PurchaseTests {
 		store.ClosePurchaseFailedWindow();
 		Assert.False(store.purchaseFailedWindow.activeSelf);
 	}
+
+	[Fact]
+	public void AfterTheMenuWasLeftOnlyTheNewMenusControllerAnswers() {
+		Host.Fresh();
+		RestorePurchasesController left = Controller();
+		Engine.Step(0.02f);
+		Application.LoadLevel("Course_1");
+		RestorePurchasesController store = Controller();
+		Engine.Step(0.02f);
+		store.RestorePurchase();
+		store.RemoveAdsPressed();
+		Engine.Step(0.02f);
+		Assert.True(store.restoreSuccessfulWindow.activeSelf && store.purchaseFailedWindow.activeSelf);
+		Assert.False(left.restoreSuccessfulWindow.activeSelf || left.purchaseFailedWindow.activeSelf);
+	}
 }

@@ -20,11 +20,15 @@ namespace UnityEngine {
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		/// <summary>Acts at once: a GameObject leaves the scene and its parent, a component its GameObject.</summary>
+		/// <summary>Acts at once: a GameObject leaves the scene and its parent, a component its GameObject.
+		/// As in the engine, the enabled behaviours of a removed GameObject and its children get OnDisable first.</summary>
 		public static void Destroy(Object obj) {
 			if (IsNull(obj)) return;
 			var go = obj as GameObject;
 			if (go != null) {
+				foreach (Transform t in go.transform.SelfAndDescendants())
+					foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToArray())
+						if (b.enabled && t.gameObject.activeInHierarchy) Engine.Call(b, "OnDisable");
 				go.transform.parent = null;
 				foreach (Transform t in go.transform.SelfAndDescendants()) {
 					t.gameObject.destroyed = true;
