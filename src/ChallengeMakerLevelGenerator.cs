@@ -167,8 +167,7 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 		string jsonText = reader.ReadToEnd();
 		
 		JSONObject jsonObject = new JSONObject(jsonText);
-		// jsonObject[0] is the "leveldata" array. Each entry is matched by substring, so
-		// "Container Group" also contains "Container" and spawns both prefabs.
+		// jsonObject[0] is the "leveldata" array. Each entry is matched by substring.
 		for(int i=0; i<jsonObject[0].list.Count; i++)
 		{
 			if(jsonObject[0][i]["name"].str.Contains("Green Box"))
@@ -202,7 +201,7 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 				GameObject obj = Instantiate(redTruck, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
 			}
 			
-			if(jsonObject[0][i]["name"].str.Contains("Container"))
+			if(jsonObject[0][i]["name"].str.Contains("Container") && !jsonObject[0][i]["name"].str.Contains("Container Group"))
 			{
 				GameObject obj = Instantiate(container, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
 			}

@@ -10,17 +10,17 @@ public class InvBaseItem {
 	public int id;
 	public string name;
 	public Slot slot;
-	public int minItemLevel = 1;
-	public int maxItemLevel = 50;
+	public int minItemLevel;
+	public int maxItemLevel;
 }
 
 public class InvGameItem {
-	public enum Quality { Broken, Cursed, Damaged, Worn, Sturdy, Polished, Improved, Crafted, Superior, Enchanted, Epic, Legendary }
+	public enum Quality { First, Second, Third, Fourth, Fifth, Sixth, Seventh, Eighth, Ninth, Tenth, Eleventh, Twelfth }
 
 	public readonly int id;
 	public readonly InvBaseItem baseItem;
-	public Quality quality = Quality.Sturdy;
-	public int itemLevel = 1;
+	public Quality quality;
+	public int itemLevel;
 
 	public InvGameItem(int id, InvBaseItem baseItem) {
 		this.id = id;

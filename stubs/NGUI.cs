@@ -48,7 +48,9 @@ public class UIButton : MonoBehaviour {
 	public bool isEnabled = true;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
+	/// <summary>A disabled button takes no click.</summary>
 	void OnClick() {
+		if (!isEnabled) return;
 		current = this;
 		EventDelegate.Execute(onClick);
 		current = null;

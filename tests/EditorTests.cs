@@ -161,6 +161,7 @@ public class EditorTests {
 	public void ChallengeIsSavedListedAndOpenedAgain() {
 		string data = Host.Fresh();
 		ChallengeMakerLevelGenerator maker = Maker();
+		UnityEngine.Object.Instantiate(maker.container);
 		maker.levelSaveName.value = "My Level";
 		maker.GenerateLevelText();
 		Assert.True(maker.runMenu.activeSelf);
@@ -230,6 +231,7 @@ public class EditorTests {
 				var request = server.GetContextAsync();
 				maker.messageWindow.SetActive(false);
 				maker.UploadButtonPressed();
+				Assert.True(request.Wait(TimeSpan.FromSeconds(10)), "the upload never reached the server");
 				HttpListenerContext context = request.Result;
 				string body = new StreamReader(context.Request.InputStream).ReadToEnd();
 				context.Response.StatusCode = 200;
@@ -241,6 +243,9 @@ public class EditorTests {
 				Assert.Contains("leveldata=", body);
 				Assert.Equal("Level successfully uploaded!", maker.messageTitle.text);
 				Assert.False(maker.uploadMenu.activeSelf);
+				maker.uploadButton.onClick.Add(new EventDelegate(maker, "UploadButtonPressed"));
+				Host.Click(maker.uploadButton);
+				Assert.False(server.GetContextAsync().Wait(500), "the disabled upload button uploaded again");
 			}
 		}
 		finally {
