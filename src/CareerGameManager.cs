@@ -216,9 +216,8 @@ public class CareerGameManager : MonoBehaviour
 		resprayButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
 		resprayButton.onTouchUpInside += resprayButtonPressed;
 		
-		// The label starts at "Blue" whatever colour was loaded, and only updates after the first
-		// press of the colour button.
-		resprayButtonText = text.addTextInstance("Color: Blue", 0, 0, 0.5f);
+		// The label starts at the loaded colour, in the order of the respray cycle.
+		resprayButtonText = text.addTextInstance("Color: " + new string[] { "Blue", "Green", "Black", "Cyan", "Gray", "Pink", "Red", "White", "Yellow" }[truckColorNum], 0, 0, 0.5f);
 		resprayButtonText.parentUIObject = resprayButton;
 		resprayButtonText.positionCenter();
 		resprayButtonText.hidden = true;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Level editor: saves the placed Challenge_Maker_Prefab objects as JSON in CM_&lt;name&gt;.txt
@@ -123,9 +124,9 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 			
 			for(int i=0; i<spawnedGameObjects.Length; i++)
 			{
-				// Floats are written with the current culture's formatting. Object names are
-				// written without escaping.
-				fileWriter.WriteLine("{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].gameObject.transform.position.x + ", \"y\":" + spawnedGameObjects[i].gameObject.transform.position.y +", \"z\":" + spawnedGameObjects[i].gameObject.transform.position.z + ", \"rotx\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.x +", \"roty\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.y +", \"rotz\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.z+"}");
+				// Floats are written in the invariant culture, so a comma decimal separator never
+				// reaches the JSON. Object names are written without escaping.
+				fileWriter.WriteLine("{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture) + ", \"y\":" + spawnedGameObjects[i].gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture) +", \"z\":" + spawnedGameObjects[i].gameObject.transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) +", \"roty\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) +", \"rotz\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"}");
 			
 				// A comma is added between entries only, so the array has no trailing comma.
 				if(i != spawnedGameObjects.Length-1)
@@ -165,6 +166,7 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 		StreamReader reader = new StreamReader(filepath);
 		
 		string jsonText = reader.ReadToEnd();
+		reader.Close();
 		
 		JSONObject jsonObject = new JSONObject(jsonText);
 		// jsonObject[0] is the "leveldata" array. Each entry is matched by substring.
@@ -211,8 +213,6 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 				GameObject obj = Instantiate(containerGroup, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
 			}
 		}
-		
-		reader.Close();
 	}
 	
 	void DisplayMessageWindow(string title, string body)
@@ -239,7 +239,7 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 			for(int i=0; i<spawnedGameObjects.Length; i++)
 			{
 				// Builds the same JSON as the file save, but without line breaks.
-				levelData += "{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].gameObject.transform.position.x + ", \"y\":" + spawnedGameObjects[i].gameObject.transform.position.y +", \"z\":" + spawnedGameObjects[i].gameObject.transform.position.z + ", \"rotx\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.x +", \"roty\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.y +", \"rotz\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.z+"}";
+				levelData += "{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture) + ", \"y\":" + spawnedGameObjects[i].gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture) +", \"z\":" + spawnedGameObjects[i].gameObject.transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) +", \"roty\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) +", \"rotz\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"}";
 				
 				if(i != spawnedGameObjects.Length-1)
 				{

@@ -167,9 +167,8 @@ public class EuropeanRoadsCareerGameManager : MonoBehaviour
 		resprayButton = UIButtonNGUI.create( uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0 );
 		resprayButton.onTouchUpInside += resprayButtonPressed;
 		
-		// The label starts as "Blue" whatever colour was loaded, so it can differ from
-		// truckColorNum until the first press.
-		resprayButtonText = text.addTextInstance( "Color: Blue", 0, 0, 0.5f);
+		// The label starts at the loaded colour, in the order of the respray cycle.
+		resprayButtonText = text.addTextInstance( "Color: " + new string[] { "Blue", "Green", "Black", "Cyan", "Gray", "Pink", "Red", "White", "Yellow" }[truckColorNum], 0, 0, 0.5f);
 		resprayButtonText.parentUIObject =	resprayButton;
 		resprayButtonText.positionCenter();
 		resprayButtonText.hidden = 		true;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Editor: moves a top-down camera on a grid, drags the object under it, saves every clone to a
@@ -198,9 +199,9 @@ public class LevelEditor : MonoBehaviour {
 				
 				for(int i = 0; i < allObjects.Length; ++i) {
 					if(allObjects[i].name.Contains("(Clone)")) {
-						// Floats use the current culture's formatting, so a comma decimal
-						// separator would change what the file contains.
-						fileWriter.WriteLine("{ \"name\": \"" + allObjects[i].name +"\", \"x\":" + allObjects[i].gameObject.transform.position.x +", \"y\":" + allObjects[i].gameObject.transform.position.y + ", \"z\":" + allObjects[i].gameObject.transform.position.z + ", \"rotx\":" + allObjects[i].gameObject.transform.eulerAngles.x + ", \"roty\":" + allObjects[i].gameObject.transform.eulerAngles.y + ", \"rotz\":" + allObjects[i].gameObject.transform.eulerAngles.z + "}" );
+						// Floats use the invariant culture, so a comma decimal separator never
+						// reaches the file.
+						fileWriter.WriteLine("{ \"name\": \"" + allObjects[i].name +"\", \"x\":" + allObjects[i].gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture) +", \"y\":" + allObjects[i].gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture) + ", \"z\":" + allObjects[i].gameObject.transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + allObjects[i].gameObject.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) + ", \"roty\":" + allObjects[i].gameObject.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) + ", \"rotz\":" + allObjects[i].gameObject.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture) + "}" );
 						
 						if (k != j - 1) {
 							fileWriter.Write(",");
@@ -229,6 +230,7 @@ public class LevelEditor : MonoBehaviour {
 		
 		StreamReader streamReader = new StreamReader(path);
 		string allTheText = streamReader.ReadToEnd();
+		streamReader.Close();
 
 
 		JSONObject json = new JSONObject(allTheText);
@@ -259,9 +261,6 @@ public class LevelEditor : MonoBehaviour {
 				}
 			}
 		}
-		
-		
-		streamReader.Close();
 	}
 
 	public void PlayPausePressed() {

@@ -60,12 +60,12 @@ public class NetworkManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs on both host and client once connected; flips the play GUI and the connecting window,
-	/// so it assumes the connecting window is currently shown.
+	/// Runs on both host and client once connected; flips the play GUI and closes the connecting
+	/// window, which a host never opened.
 	/// </summary>
 	public void SpawnPlayer (){
 		togglePlayGUI();
-		toggleConnectingWindow();
+		connectingWindow.SetActive(false);
 		currentDestinationLabel.SetActive(true);
 		moneyLabel.SetActive(true);
 		fuelCapacitySlider.SetActive(true);
@@ -121,7 +121,7 @@ public class NetworkManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Closes the connecting window opened by ConnectToServer and shows the error text in the
+	/// Closes the connecting window opened by ConnectToServer or connectTo and shows the error text in the
 	/// status label.
 	/// </summary>
 	void OnFailedToConnect (NetworkConnectionError error){
@@ -218,6 +218,7 @@ public class NetworkManager : MonoBehaviour {
 	}
 	
 	public void refreshServerList(){
+			MasterServer.RequestHostList(masterServerGameType);
 			
 			// Each pass destroys child 0, so the loop relies on Destroy detaching the child
 			// immediately; otherwise childCount would not drop.
@@ -244,6 +245,7 @@ public class NetworkManager : MonoBehaviour {
 	}
 	
 	public void connectTo (){
+		toggleConnectingWindow();
 		Network.Connect (UIButton.current.GetComponent<ServerElementDataHolder>().data);
 	}
 	

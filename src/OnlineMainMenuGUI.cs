@@ -108,7 +108,7 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 				{
 					PlayerPrefs.SetInt("careerMoney", PlayerPrefs.GetInt("careerMoney") + 500);
 				}
-				// No Flush follows this grant, unlike the refill charge.
+				PlayerPrefs.Flush();
 				rewardWindow.SetActive(true);
 			}			
 			if (adState.Equals("incentivized_result_incomplete")) {

@@ -54,6 +54,7 @@ public class OnlineSlideshowController : MonoBehaviour {
 		ena.GetComponent<UITexture>().depth = 2; // Bring to front
 		ena.GetComponent<TweenAlpha>().ResetToBeginning();
 		ena.GetComponent<TweenAlpha>().enabled = true;  // Enable this or else it won't fade
+		ena.GetComponent<TweenAlpha>().PlayForward();
 	}
 	
 	/// <summary>

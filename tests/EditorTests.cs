@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -82,6 +83,7 @@ public class EditorTests {
 		Assert.Equal(1.5f, placed.transform.position.x);
 
 		for (int i = 0; i < 10; i++) editor.MoveDown();
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Press("Building", editor, "SpawnObject");
 		GameObject doomed = editor.currentObject;
 		editor.DeleteObject();
@@ -92,6 +94,7 @@ public class EditorTests {
 		Host.Fresh(data);
 		Editor();
 		Assert.Equal(new[] { "Building(Clone)", "Road(Clone)", "Road(Clone)" }, SceneNames().Where(n => n.Contains("(Clone)")).OrderBy(n => n));
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name == "Road(Clone)" && go.transform.position == new Vector3(1.5f, 0, 1.5f));
 	}
 
 	[Fact]
@@ -151,7 +154,7 @@ public class EditorTests {
 		new GameObject("Label").AddComponent<UILabel>().transform.parent = row.transform;
 		Engine.Prefab(row);
 		maker.filenameForTablePrefab = row;
-		UnityEngine.Object.Instantiate(maker.greenBox).transform.position = new Vector3(1, 0, 2);
+		UnityEngine.Object.Instantiate(maker.greenBox).transform.position = new Vector3(1.5f, 0, 2);
 		UnityEngine.Object.Instantiate(maker.containerGroup);
 		maker.runMenu.SetActive(false);
 		return maker;
@@ -162,12 +165,13 @@ public class EditorTests {
 		string data = Host.Fresh();
 		ChallengeMakerLevelGenerator maker = Maker();
 		UnityEngine.Object.Instantiate(maker.container);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		maker.levelSaveName.value = "My Level";
 		maker.GenerateLevelText();
 		Assert.True(maker.runMenu.activeSelf);
 		Assert.False(maker.fileSaveMenu.activeSelf);
 		string saved = File.ReadAllText(Path.Combine(data, "CM_My_Level.txt"));
-		Assert.Contains("\"Green Box(Clone)\", \"x\":1, \"y\":0, \"z\":2", saved);
+		Assert.Contains("\"Green Box(Clone)\", \"x\":1.5, \"y\":0, \"z\":2", saved);
 		Assert.Contains("Container Group(Clone)", saved);
 
 		maker.DisplayLevelSelectMenu();
@@ -180,7 +184,7 @@ public class EditorTests {
 		Assert.False(maker.levelSelectMenu.activeSelf);
 		Assert.Equal(new[] { "Container Group(Clone)", "Container(Clone)", "Green Box(Clone)" },
 			GameObject.FindGameObjectsWithTag("Challenge_Maker_Prefab").Select(go => go.name).OrderBy(n => n));
-		Assert.Equal(new Vector3(1, 0, 2), GameObject.Find("Green Box(Clone)").transform.position);
+		Assert.Equal(new Vector3(1.5f, 0, 2), GameObject.Find("Green Box(Clone)").transform.position);
 	}
 
 	[Fact]
@@ -211,6 +215,7 @@ public class EditorTests {
 		try {
 			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
 			ChallengeMakerLevelGenerator maker = Maker();
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			maker.levelUploadName.value = "My Level";
 			maker.messageWindow.SetActive(false);
 			maker.UploadButtonPressed();
@@ -240,7 +245,7 @@ public class EditorTests {
 				Assert.Equal("http://levels.example/truckerz/ul.php", context.Request.RawUrl);
 				Assert.Contains("name=My+Level", body);
 				Assert.Contains("description=Boxes", body);
-				Assert.Contains("leveldata=", body);
+				Assert.Contains("\"x\":1.5,", WebUtility.UrlDecode(body));
 				Assert.Equal("Level successfully uploaded!", maker.messageTitle.text);
 				Assert.False(maker.uploadMenu.activeSelf);
 				maker.uploadButton.onClick.Add(new EventDelegate(maker, "UploadButtonPressed"));

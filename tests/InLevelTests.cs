@@ -74,6 +74,7 @@ public class InLevelTests {
 		Assert.Equal("Level completed!", training.text);
 		Assert.Equal("Well done!\n Time: 7.00 s", objective.text);
 		Assert.True(nextButton.activeSelf);
+		Host.Click(start);
 		Assert.Equal(0, Time.timeScale);
 		course.NextLevelPressed();
 		Assert.Equal(7f, PreviewLabs.PlayerPrefs.GetFloat(key));

@@ -73,7 +73,7 @@ public class OnlineTests {
 
 	[Fact]
 	public void OnlineMenuRewardsACompletedAdAndOpensItsWindows() {
-		Host.Fresh();
+		string data = Host.Fresh();
 		OnlineMainMenuGUI menu = Host.Build<OnlineMainMenuGUI>("Online Menu");
 		menu.UIRoot.SetActive(false);
 		menu.rewardWindow.SetActive(false);
@@ -99,6 +99,8 @@ public class OnlineTests {
 		Assert.Contains("Steering: Slowest", Host.Texts());
 		menu.drivePressed(null);
 		Assert.Equal("OnlineLevelSelect", Application.loadedLevelName);
+		Host.Fresh(data);
+		Assert.Equal(1700, PlayerPrefs.GetInt("careerMoney"));
 	}
 
 	[Fact]
@@ -106,13 +108,14 @@ public class OnlineTests {
 		Host.Fresh();
 		PlayerPrefs.SetInt("selectedtruck", 1);
 		NetworkManager network = OnlineScene();
+		network.connectingWindow.SetActive(false);
 		Assert.Equal("Offline", network.statusLabel.text);
 		Assert.Equal(Color.red, network.statusLabel.color);
 		Assert.Equal("Your IP is: " + Network.player.ipAddress, network.myIpAddress.text);
 		network.playerName.value = "Ana";
 		network.CreateServer();
 		Assert.True(Network.isServer);
-		Assert.False(network.connectionGUI.activeSelf);
+		Assert.False(network.connectionGUI.activeSelf || network.connectingWindow.activeSelf);
 		Assert.Equal("Online", network.statusLabel.text);
 		Assert.Equal(Color.green, network.statusLabel.color);
 		Assert.Equal("Ana", GameObject.Find("MP US Truck(Clone)").GetComponent<NetworkTruck>().playerNameLabel.text);
@@ -126,8 +129,10 @@ public class OnlineTests {
 		Assert.Equal("1/20", labels[1].text);
 		Host.Click(network.grid.transform.GetChild(0));
 		Assert.True(Network.isClient);
+		Assert.False(network.connectingWindow.activeSelf);
 
 		network.mainMenu();
+		MasterServer.RequestHostList(network.masterServerGameType);
 		Assert.Empty(MasterServer.PollHostList());
 		Assert.False(Network.isServer || Network.isClient);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -145,6 +150,13 @@ public class OnlineTests {
 		Assert.True(network.connectionFailedWindow.activeSelf);
 		Assert.Equal("ConnectionFailed", network.statusLabel.text);
 		Assert.False(Network.isClient);
+		network.connectionFailedWindow.SetActive(false);
+		MasterServer.RegisterHost(network.masterServerGameType, "Gone game");
+		network.serverListWindow.SetActive(true);
+		network.refreshServerList();
+		Host.Click(network.grid.transform.GetChild(0));
+		Assert.False(network.connectingWindow.activeSelf);
+		Assert.True(network.connectionFailedWindow.activeSelf);
 	}
 
 	[Fact]

@@ -61,7 +61,7 @@ namespace UnityEngine {
 
 		/// <summary>Reaches a server initialized in this process on that port, or fails.</summary>
 		public static NetworkConnectionError Connect(string ip, int remotePort) {
-			if (remotePort != serverPort) {
+			if (!isServer || remotePort != serverPort) {
 				Engine.Broadcast("OnFailedToConnect", NetworkConnectionError.ConnectionFailed);
 				return NetworkConnectionError.ConnectionFailed;
 			}
@@ -129,9 +129,9 @@ namespace UnityEngine {
 	/// <summary>The master server: an in-process list of hosts by game type.</summary>
 	public static class MasterServer {
 		static readonly List<KeyValuePair<string, HostData>> hosts = new List<KeyValuePair<string, HostData>>();
-		static string requestedType;
+		static HostData[] received = new HostData[0];
 
-		static MasterServer() { Engine.OnReset += () => { hosts.Clear(); requestedType = null; }; }
+		static MasterServer() { Engine.OnReset += () => { hosts.Clear(); received = new HostData[0]; }; }
 
 		public static void RegisterHost(string gameType, string gameName) {
 			UnregisterHost();
@@ -141,10 +141,11 @@ namespace UnityEngine {
 
 		public static void UnregisterHost() { hosts.RemoveAll(h => h.Value.port == Network.port); }
 
-		public static void RequestHostList(string gameType) { requestedType = gameType; }
-
-		public static HostData[] PollHostList() {
-			return hosts.Where(h => h.Key == requestedType).Select(h => h.Value).ToArray();
+		/// <summary>The list as it stands now is what the next polls return.</summary>
+		public static void RequestHostList(string gameType) {
+			received = hosts.Where(h => h.Key == gameType).Select(h => h.Value).ToArray();
 		}
+
+		public static HostData[] PollHostList() { return received; }
 	}
 }
