@@ -245,6 +245,7 @@ public class EditorTests {
 				Assert.Equal("http://levels.example/truckerz/ul.php", context.Request.RawUrl);
 				Assert.Contains("name=My+Level", body);
 				Assert.Contains("description=Boxes", body);
+				Assert.Contains("leveldata=", body);
 				Assert.Contains("\"x\":1.5,", WebUtility.UrlDecode(body));
 				Assert.Equal("Level successfully uploaded!", maker.messageTitle.text);
 				Assert.False(maker.uploadMenu.activeSelf);
