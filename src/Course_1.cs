@@ -32,7 +32,7 @@ public class Course_1 : MonoBehaviour
 	void Start()
 	{
         // Paused from the first frame so nothing moves until Start is pressed.
-        Time.timeScale = 1 * 0;
+        Time.timeScale = 0;
 
         // Screens 480 pixels wide or narrower use the SD toolkit and the 1x font. Wider screens
         // use HD and the 2x font.
@@ -109,7 +109,7 @@ public class Course_1 : MonoBehaviour
 		startButton.hidden = true;
 			
 	    // Freezes the clock so the time saved on the next press matches the time shown.
-	    Time.timeScale = 1 * 0;
+	    Time.timeScale = 0;
 	}
 	
 	void nextLevelButtonPressed( UIButtonNGUI button )
@@ -130,7 +130,7 @@ public class Course_1 : MonoBehaviour
 			
 	    // The clock starts only here. startTime is taken after unpausing, so the time spent on the
 	    // panel is not counted.
-	    Time.timeScale = 1 * 1;
+	    Time.timeScale = 1;
 
         startTime = Time.time;
     }
@@ -141,7 +141,7 @@ public class Course_1 : MonoBehaviour
         UIButton.current.gameObject.SetActive(false);
 		
 		// Restart
-        Time.timeScale = 1 * 1;
+        Time.timeScale = 1;
         // Restarts the clock from zero after the help display is closed.
         startTime = Time.time;
 	}

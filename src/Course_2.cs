@@ -31,7 +31,7 @@ public class Course_2 : MonoBehaviour
 	void Start()
 	{
 		// Paused until Start so the truck cannot move behind the objective panel.
-		Time.timeScale = 1 * 0;
+		Time.timeScale = 0;
 
         // Width 480 or less selects the SD toolkit and the 1x font. Anything wider selects HD and
         // the 2x font.
@@ -106,7 +106,7 @@ public class Course_2 : MonoBehaviour
 		startButton.hidden = true;
 		
 	    // Pausing keeps Time.time fixed, so the saved score equals the displayed one.
-	    Time.timeScale = 1 * 0;
+	    Time.timeScale = 0;
 	}
 	
 	void nextLevelButtonPressed( UIButtonNGUI button )
@@ -126,7 +126,7 @@ public class Course_2 : MonoBehaviour
 		debriefPanel.hidden = true;
 		
 	    // Unpaused first, then the start is stamped, so the panel time is excluded.
-	    Time.timeScale = 1 * 1;
+	    Time.timeScale = 1;
 
 
         startTime = Time.time;

@@ -32,7 +32,7 @@ public class Course_3 : MonoBehaviour
 	void Start()
 	{
 		// Holds the scene still until Start is pressed.
-		Time.timeScale = 1 * 0;
+		Time.timeScale = 0;
 
         // Screens 480 pixels wide or narrower get SD art with the 1x font; wider screens get HD
         // with the 2x font.
@@ -108,7 +108,7 @@ public class Course_3 : MonoBehaviour
 			startButton.hidden = true;
 
 	        // Freezes the clock so the saved time equals the shown time.
-	        Time.timeScale = 1 * 0;
+	        Time.timeScale = 0;
 		}
 	}
 	
@@ -129,7 +129,7 @@ public class Course_3 : MonoBehaviour
 		debriefPanel.hidden = true;
 		
 	    // startTime is set after unpausing, so time on the panel is excluded.
-	    Time.timeScale = 1 * 1;
+	    Time.timeScale = 1;
 
         startTime = Time.time;
 	}

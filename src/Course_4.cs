@@ -32,7 +32,7 @@ public class Course_4 : MonoBehaviour
 	void Start()
 	{
 		// Paused until Start so nothing moves under the objective panel.
-		Time.timeScale = 1 * 0;
+		Time.timeScale = 0;
 
         // Width 480 or less uses the SD toolkit and 1x font; anything wider uses HD and 2x.
         if (Screen.width <= 480)
@@ -106,7 +106,7 @@ public class Course_4 : MonoBehaviour
 	        startButton.hidden = true;
 
 	        // Keeps Time.time fixed so the saved score equals the displayed one.
-	        Time.timeScale = 1 * 0;
+	        Time.timeScale = 0;
 		}
 	}
 	
@@ -127,7 +127,7 @@ public class Course_4 : MonoBehaviour
 		debriefPanel.hidden = true;
 		
 	    // Unpaused before the start is stamped, so panel time is not counted.
-	    Time.timeScale = 1 * 1;
+	    Time.timeScale = 1;
 
         startTime = Time.time;
     }

@@ -32,7 +32,7 @@ public class Course_5 : MonoBehaviour
 	void Start()
 	{
 		// Paused until Start so the truck stays put behind the panel.
-		Time.timeScale = 1 * 0;
+		Time.timeScale = 0;
 
 	    // Screens 480 pixels wide or narrower use SD art and the 1x font. Wider screens use HD and
 	    // the 2x font.
@@ -107,7 +107,7 @@ public class Course_5 : MonoBehaviour
 			startButton.hidden = true;
 
 		    // Freezes the clock so the saved time matches the shown one.
-		    Time.timeScale = 1 * 0;
+		    Time.timeScale = 0;
 		}
 	}
 	
@@ -128,7 +128,7 @@ public class Course_5 : MonoBehaviour
 		debriefPanel.hidden = true;
 		
 	    // Unpaused first so the stamp excludes time spent on the panel.
-	    Time.timeScale = 1 * 1;
+	    Time.timeScale = 1;
 
         startTime = Time.time;
     }

@@ -32,7 +32,7 @@ public class Course_6 : MonoBehaviour
 	void Start()
 	{
 		// Paused until Start so nothing moves under the objective panel.
-		Time.timeScale = 1 * 0;
+		Time.timeScale = 0;
 
 	    // Width 480 or less selects SD art and the 1x font; anything wider selects HD and 2x.
 	    if (Screen.width <= 480)
@@ -106,7 +106,7 @@ public class Course_6 : MonoBehaviour
 			startButton.hidden = true;
 
 	        // Pausing keeps Time.time fixed so the saved value equals the shown one.
-	        Time.timeScale = 1 * 0;
+	        Time.timeScale = 0;
 		}
 	}
 	
@@ -127,7 +127,7 @@ public class Course_6 : MonoBehaviour
 		debriefPanel.hidden = true;
 		
 	    // startTime is set after unpausing so panel time is excluded.
-	    Time.timeScale = 1 * 1;
+	    Time.timeScale = 1;
 
         startTime = Time.time;
     }
