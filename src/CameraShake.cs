@@ -17,8 +17,8 @@ public class CameraShake : MonoBehaviour
 
         // Equal amplitude and omega trace a circle of radius 0.05 around (-92, 3), one loop every
         // 6.28 seconds.
-        float x = amplitudeX * (float)Mathf.Cos(omegaX * index) + offsetX;
-        float y = amplitudeY * (float)Mathf.Sin(omegaY * index) + offsetY;
+        float x = amplitudeX * Mathf.Cos(omegaX * index) + offsetX;
+        float y = amplitudeY * Mathf.Sin(omegaY * index) + offsetY;
 
         transform.localPosition = new Vector3(x, y, offsetZ);
     }

@@ -174,43 +174,43 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 		{
 			if(jsonObject[0][i]["name"].str.Contains("Green Box"))
 			{
-				GameObject obj = Instantiate(greenBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(greenBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			if(jsonObject[0][i]["name"].str.Contains("Red Box"))
 			{
-				GameObject obj = Instantiate(redBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(redBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			if(jsonObject[0][i]["name"].str.Contains("Gray Box"))
 			{
-				GameObject obj = Instantiate(grayBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(grayBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			if(jsonObject[0][i]["name"].str.Contains("Wooden Box"))
 			{
-				GameObject obj = Instantiate(woodenBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(woodenBox, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			if(jsonObject[0][i]["name"].str.Contains("Red Barrier"))
 			{
-				GameObject obj = Instantiate(redBarrier, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(redBarrier, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			
 			//VEHICLES
 			if(jsonObject[0][i]["name"].str.Contains("Green Truck"))
 			{
-				GameObject obj = Instantiate(greenTruck, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(greenTruck, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			if(jsonObject[0][i]["name"].str.Contains("Red Truck"))
 			{
-				GameObject obj = Instantiate(redTruck, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(redTruck, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			
 			if(jsonObject[0][i]["name"].str.Contains("Container") && !jsonObject[0][i]["name"].str.Contains("Container Group"))
 			{
-				GameObject obj = Instantiate(container, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(container, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 			
 			if(jsonObject[0][i]["name"].str.Contains("Container Group"))
 			{
-				GameObject obj = Instantiate(containerGroup, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f)) as GameObject;
+				Instantiate(containerGroup, new Vector3(jsonObject[0][i]["x"].f, jsonObject[0][i]["y"].f, jsonObject[0][i]["z"].f), Quaternion.Euler(jsonObject[0][i]["rotx"].f, jsonObject[0][i]["roty"].f, jsonObject[0][i]["rotz"].f));
 			}
 		}
 	}
@@ -294,8 +294,8 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 		switch(obj.type){
 		case JSONObject.Type.OBJECT:
 			for(int i = 0; i < obj.list.Count; i++){
-				string key = (string)obj.keys[i];
-				JSONObject j = (JSONObject)obj.list[i];
+				string key = obj.keys[i];
+				JSONObject j = obj.list[i];
 				Debug.Log(key);
 				accessData(j);
 			}

@@ -29,7 +29,7 @@ public class InvAttachmentPoint : MonoBehaviour
 			if (mPrefab != null)
 			{
 				Transform trans = transform;
-				mChild = Instantiate(mPrefab, trans.position, trans.rotation) as GameObject;
+				mChild = Instantiate(mPrefab, trans.position, trans.rotation);
 				Transform t = mChild.transform;
 				// The local transform is reset after parenting, so the instance sits exactly on
 				// this point with unit scale.

@@ -271,16 +271,16 @@ public class LevelEditor : MonoBehaviour {
 	public void VehiclePressed() {
 		if(UIButton.current.name == "Truck 1 Background") {
 			// The spawned truck becomes the camera target and gets the editor's control textures.
-			truck = Instantiate(trucks[0], spawnPoint.transform.position, trucks[0].transform.rotation) as GameObject;
+			truck = Instantiate(trucks[0], spawnPoint.transform.position, trucks[0].transform.rotation);
 		}
 
 		if(UIButton.current.name == "Truck 2 Background") {
-			truck = Instantiate(trucks[1], spawnPoint.transform.position, trucks[1].transform.rotation) as GameObject;
+			truck = Instantiate(trucks[1], spawnPoint.transform.position, trucks[1].transform.rotation);
 		}
 
 		if(UIButton.current.name == "Supercar Background") {
 			// The supercar takes its rotation from the first truck prefab.
-			truck = Instantiate(trucks[2], spawnPoint.transform.position, trucks[0].transform.rotation) as GameObject;
+			truck = Instantiate(trucks[2], spawnPoint.transform.position, trucks[0].transform.rotation);
 		}
 
 		setControls();

@@ -202,7 +202,7 @@ public class NetworkManager : MonoBehaviour {
 		
 			foreach(HostData e in data)
 			{
-				GameObject tempButtonContainer = (GameObject) NGUITools.AddChild(grid, serverElement);
+				GameObject tempButtonContainer = NGUITools.AddChild(grid, serverElement);
 				tempButtonContainer.GetComponentsInChildren<UILabel>()[0].text = e.gameName + " server";
 				tempButtonContainer.GetComponentsInChildren<UILabel>()[1].text = e.connectedPlayers + "/" + e.playerLimit;
 				tempButtonContainer.GetComponent<ServerElementDataHolder>().data = e;
@@ -232,7 +232,7 @@ public class NetworkManager : MonoBehaviour {
 		
 			foreach(HostData e in data)
 			{
-				GameObject tempButtonContainer = (GameObject) NGUITools.AddChild(grid, serverElement);
+				GameObject tempButtonContainer = NGUITools.AddChild(grid, serverElement);
 				tempButtonContainer.GetComponentsInChildren<UILabel>()[0].text = e.gameName + " server";
 				tempButtonContainer.GetComponentsInChildren<UILabel>()[1].text = e.connectedPlayers + "/" + e.playerLimit;
 				tempButtonContainer.GetComponent<ServerElementDataHolder>().data = e;

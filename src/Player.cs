@@ -22,15 +22,15 @@ public class Player : MonoBehaviour {
 		else
 		{
 			// Add all components to this truck and setup data
-			Axles ax = (Axles)truckMain.AddComponent<Axles>();
+			Axles ax = truckMain.AddComponent<Axles>();
 			ax.frontAxle.leftWheel = wheels[0];
 			ax.frontAxle.rightWheel = wheels[1];
 			ax.rearAxle.leftWheel = wheels[2];
 			ax.rearAxle.rightWheel = wheels[3];
 			
-			Drivetrain drv = (Drivetrain)truckMain.AddComponent<Drivetrain>();
+			truckMain.AddComponent<Drivetrain>();
 			
-			CarDynamics cd = (CarDynamics)truckMain.AddComponent<CarDynamics>();
+			CarDynamics cd = truckMain.AddComponent<CarDynamics>();
 			cd.centerOfMass = centerOfMass;
 			cd.physicMaterials = new MyPhysicMaterial[5];
 			for (int i = 0; i < 5; i++)
@@ -42,15 +42,15 @@ public class Player : MonoBehaviour {
 				cd.physicMaterials[i].surfaceType = (CarDynamics.SurfaceType)System.Enum.Parse(typeof(CarDynamics.SurfaceType), physicsMaterials[i].name.ToLower());
 			}
 			
-			Setup st = (Setup)truckMain.AddComponent<Setup>();
+			Setup st = truckMain.AddComponent<Setup>();
 			st.filePath = "Assets/Multiplayer/Car Setups/multiplayerTruck.txt";
 			st.LoadSetup();
-			AerodynamicResistance ari = (AerodynamicResistance)truckMain.AddComponent<AerodynamicResistance>();
+			truckMain.AddComponent<AerodynamicResistance>();
 			// New Wheel components replace the wheels set above. Index 0 to 3 maps to front-left,
 			// front-right, rear-left, rear-right.
 			for (int t = 0; t < 4; t++)
 			{
-				Wheel w = (Wheel)wheelGO[t].AddComponent<Wheel>();
+				Wheel w = wheelGO[t].AddComponent<Wheel>();
 				w.model = wheelModel[t];
 				if(t==0)
 					ax.frontAxle.leftWheel = w;

@@ -38,9 +38,9 @@ public class TrailerConnectionMP : MonoBehaviour {
 			// non-kinematic for the joint to pull it.
 			c.gameObject.transform.root.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			Debug.Log(c.gameObject.transform.root.name);
-			CharacterJoint joint = (CharacterJoint)this.gameObject.transform.root.gameObject.AddComponent<CharacterJoint>();
+			CharacterJoint joint = this.gameObject.transform.root.gameObject.AddComponent<CharacterJoint>();
 			joint.autoConfigureConnectedAnchor = true;
-			joint.connectedBody = (Rigidbody)c.gameObject.transform.root.GetComponent<Rigidbody>();
+			joint.connectedBody = c.gameObject.transform.root.GetComponent<Rigidbody>();
 			// Unity removes the joint once this force is exceeded.
 			joint.breakForce = 1500000.0f; // Max load that this connection can take
 			if(this.gameObject.transform.root.name == "Truck 1" || this.gameObject.transform.root.name == "Truck 1 With 3D Display")
@@ -90,8 +90,8 @@ public class TrailerConnectionMP : MonoBehaviour {
 	/// limits than OnTriggerEnter: force 25000, torque 250000.
 	/// </summary>
 	void ConnectTrailer(){
-		CharacterJoint joint = (CharacterJoint)this.gameObject.transform.root.gameObject.AddComponent<CharacterJoint>();
-			joint.connectedBody = (Rigidbody)ca.gameObject.transform.root.GetComponent<Rigidbody>();
+		CharacterJoint joint = this.gameObject.transform.root.gameObject.AddComponent<CharacterJoint>();
+			joint.connectedBody = ca.gameObject.transform.root.GetComponent<Rigidbody>();
 			if(this.gameObject.transform.root.name == "Truck 1")
 			{
 				joint.anchor = new Vector3(0.01157027f, 1.408473f, -1.504915f);
