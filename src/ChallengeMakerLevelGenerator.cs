@@ -97,8 +97,8 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 			// Strips the "CM_" prefix (3 characters) and ".txt" (4). For example,
 			// "CM_My_Level.txt" becomes "My_Level". Underscores are not turned back into spaces;
 			// OpenLevel maps spaces to underscores anyway.
-			newChild.gameObject.GetComponentInChildren<UILabel>().text = f.Name.Remove(0, 3).Remove(f.Name.Length-7);
-			newChild.gameObject.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate(this, "OpenLevel"));
+			newChild.GetComponentInChildren<UILabel>().text = f.Name.Remove(0, 3).Remove(f.Name.Length-7);
+			newChild.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate(this, "OpenLevel"));
 		}
 		
 		table.GetComponent<UIGrid>().Reposition();
@@ -126,7 +126,7 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 			{
 				// Floats are written in the invariant culture, so a comma decimal separator never
 				// reaches the JSON. Object names are written without escaping.
-				fileWriter.WriteLine("{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture) + ", \"y\":" + spawnedGameObjects[i].gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture) +", \"z\":" + spawnedGameObjects[i].gameObject.transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) +", \"roty\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) +", \"rotz\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"}");
+				fileWriter.WriteLine("{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + ", \"y\":" + spawnedGameObjects[i].transform.position.y.ToString(CultureInfo.InvariantCulture) +", \"z\":" + spawnedGameObjects[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + spawnedGameObjects[i].transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) +", \"roty\":" + spawnedGameObjects[i].transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) +", \"rotz\":" + spawnedGameObjects[i].transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"}");
 			
 				// A comma is added between entries only, so the array has no trailing comma.
 				if(i != spawnedGameObjects.Length-1)
@@ -154,8 +154,6 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 				Destroy(deleteableObjects[i]);
 			}
 		}
-		
-		deleteableObjects = null;
 		
 		// The file name comes back from the label on the button that was clicked, read through
 		// UIButton.current.
@@ -239,7 +237,7 @@ public class ChallengeMakerLevelGenerator : MonoBehaviour
 			for(int i=0; i<spawnedGameObjects.Length; i++)
 			{
 				// Builds the same JSON as the file save, but without line breaks.
-				levelData += "{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture) + ", \"y\":" + spawnedGameObjects[i].gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture) +", \"z\":" + spawnedGameObjects[i].gameObject.transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) +", \"roty\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) +", \"rotz\":" + spawnedGameObjects[i].gameObject.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"}";
+				levelData += "{ \"name\": \"" + spawnedGameObjects[i].name + "\", \"x\":" + spawnedGameObjects[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + ", \"y\":" + spawnedGameObjects[i].transform.position.y.ToString(CultureInfo.InvariantCulture) +", \"z\":" + spawnedGameObjects[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + spawnedGameObjects[i].transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) +", \"roty\":" + spawnedGameObjects[i].transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) +", \"rotz\":" + spawnedGameObjects[i].transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"}";
 				
 				if(i != spawnedGameObjects.Length-1)
 				{

@@ -245,14 +245,14 @@ public class EuropeanRoadsCareerGameManager : MonoBehaviour
 			acceptButton.hidden = 		true;
 		
 			// Only the chosen destination is activated; the others stay as they were in the scene.
-			destinations[randomDestination].gameObject.SetActive(true);
+			destinations[randomDestination].SetActive(true);
 		
 			// Reset to the spawn point before activation so the trailer never appears where the
 			// last job left it.
 			trailer.transform.position = trailerSpawnPoint.position;
 			trailer.transform.rotation = trailerSpawnPoint.rotation;
 			
-			trailer.gameObject.SetActive(true);
+			trailer.SetActive(true);
 			trailers[randomTrailer].SetActive(true);
 		}
 	}
@@ -291,7 +291,7 @@ public class EuropeanRoadsCareerGameManager : MonoBehaviour
 		// on entering the trigger.
 		trailers[randomTrailer].SetActive(false);
 		
-		trailer.gameObject.SetActive(false);
+		trailer.SetActive(false);
 	}
 	
 	public void trailerDestroyed()
@@ -310,7 +310,7 @@ public class EuropeanRoadsCareerGameManager : MonoBehaviour
 		
 		trailers[randomTrailer].SetActive(false);
 		
-		trailer.gameObject.SetActive(false);
+		trailer.SetActive(false);
 	}
 	
 	public void displayMessage( string message, string buttonText, bool buy = false )

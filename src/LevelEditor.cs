@@ -201,7 +201,7 @@ public class LevelEditor : MonoBehaviour {
 					if(allObjects[i].name.Contains("(Clone)")) {
 						// Floats use the invariant culture, so a comma decimal separator never
 						// reaches the file.
-						fileWriter.WriteLine("{ \"name\": \"" + allObjects[i].name +"\", \"x\":" + allObjects[i].gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture) +", \"y\":" + allObjects[i].gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture) + ", \"z\":" + allObjects[i].gameObject.transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + allObjects[i].gameObject.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) + ", \"roty\":" + allObjects[i].gameObject.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) + ", \"rotz\":" + allObjects[i].gameObject.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture) + "}" );
+						fileWriter.WriteLine("{ \"name\": \"" + allObjects[i].name +"\", \"x\":" + allObjects[i].transform.position.x.ToString(CultureInfo.InvariantCulture) +", \"y\":" + allObjects[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + ", \"z\":" + allObjects[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + ", \"rotx\":" + allObjects[i].transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture) + ", \"roty\":" + allObjects[i].transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) + ", \"rotz\":" + allObjects[i].transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture) + "}" );
 						
 						if (k != j - 1) {
 							fileWriter.Write(",");

@@ -39,8 +39,6 @@ public class TestConnector : MonoBehaviour {
 	}
 
 	public void connect() {
-		// quat is not used further; the rotation is taken from the connection point itself.
-		Quaternion quat = Quaternion.Euler (towConnectionPoint.transform.rotation.x, towConnectionPoint.transform.rotation.y, 0);
 		rb.MoveRotation(towConnectionPoint.rotation);
 		rb.MovePosition (towConnectionPoint.position);
 		StartCoroutine (removeJoint ());
