@@ -17,7 +17,7 @@ public class GUIMainMenu : MonoBehaviour {
 	public UIToolkit textToolkit;
 	public UIToolkit textToolkitHD;
 	UIText text;
-	UITextInstance muteText;
+	UITextInstance unitsText;
 	UITextInstance steerText;
 	UITextInstance controlTypeText;
 	UITextInstance saveText;
@@ -215,7 +215,7 @@ public class GUIMainMenu : MonoBehaviour {
 			panel.spacing = 10;
 			
 			UIButtonNGUI units = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
-			units.onTouchUpInside += muteButtonPressed;
+			units.onTouchUpInside += unitsButtonPressed;
 			UIButtonNGUI steering = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
 			steering.onTouchUpInside += steeringWheelSensPressed;
 			
@@ -252,29 +252,29 @@ public class GUIMainMenu : MonoBehaviour {
 				PreviewLabs.PlayerPrefs.SetInt("controlType", 0);
 				controlTypeText.text = "Steer By: Tilt";
 			}
-			// This button shows and toggles the units setting despite the mute names; "Sounds:
-			// Enabled" is replaced before the panel is seen.
-			muteText = text.addTextInstance("Sounds: Enabled", 0f, 0f);
-			muteText.textScale = 0.5f;
-			muteText.parentUIObject = units;
-			muteText.positionCenter();
-			muteText.hidden = false;
+			// This button shows and toggles the units setting; "Sounds: Enabled" is replaced before
+			// the panel is seen.
+			unitsText = text.addTextInstance("Sounds: Enabled", 0f, 0f);
+			unitsText.textScale = 0.5f;
+			unitsText.parentUIObject = units;
+			unitsText.positionCenter();
+			unitsText.hidden = false;
 			// units true means Metric; a missing key is stored as true.
 			if (PreviewLabs.PlayerPrefs.HasKey("units"))
 			{
 				if (PreviewLabs.PlayerPrefs.GetBool("units"))
 				{
-					muteText.text = "Units: Metric";
+					unitsText.text = "Units: Metric";
 				}
 				else
 				{
-					muteText.text = "Units: Imperial";
+					unitsText.text = "Units: Imperial";
 				}
 			}
 			else
 			{
 				PreviewLabs.PlayerPrefs.SetBool("units", true);
-				muteText.text = "Units: Metric";
+				unitsText.text = "Units: Metric";
 			}
 		
 			steerText = text.addTextInstance("Steering: Fast", 0f, 0f);
@@ -341,7 +341,7 @@ public class GUIMainMenu : MonoBehaviour {
 		{
 			panel.hidden = false;
 			
-			muteText.hidden = false;
+			unitsText.hidden = false;
 			steerText.hidden = false;
 			controlTypeText.hidden = false;
 			saveText.hidden = false;
@@ -421,18 +421,18 @@ public class GUIMainMenu : MonoBehaviour {
 		closeScoresText.hidden = true;
 	}
 
-	void muteButtonPressed (UIButtonNGUI button)
+	void unitsButtonPressed (UIButtonNGUI button)
 	{
 		// Flips the stored units flag; it reaches disk only when Save calls Flush.
 		PreviewLabs.PlayerPrefs.SetBool("units", !PreviewLabs.PlayerPrefs.GetBool("units"));
 		
 		if (PreviewLabs.PlayerPrefs.GetBool("units"))
 		{
-			muteText.text = "Units: Metric";
+			unitsText.text = "Units: Metric";
 		}
 		else
 		{
-			muteText.text = "Units: Imperial";
+			unitsText.text = "Units: Imperial";
 			
 		}
 	}
@@ -501,7 +501,7 @@ public class GUIMainMenu : MonoBehaviour {
 	void saveButtonPressed (UIButtonNGUI button)
 	{
 		panel.hidden = true;
-		muteText.hidden = true;
+		unitsText.hidden = true;
 		steerText.hidden = true;
 		controlTypeText.hidden = true;
 		restorePurchasesText.hidden = true;

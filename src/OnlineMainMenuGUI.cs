@@ -34,7 +34,7 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 	
 	private UIText text;
 
-	private UITextInstance muteText;
+	private UITextInstance unitsText;
 	
 	private UITextInstance steerText;
 
@@ -191,14 +191,14 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 			panel.edgeInsets = new UIEdgeInsets(15,17,15,10);
 			panel.spacing = 10;			
 
-			UIButtonNGUI muteButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
-			muteButton.onTouchUpInside += muteButtonPressed;
+			UIButtonNGUI unitsButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
+			unitsButton.onTouchUpInside += unitsButtonPressed;
 			
 			UIButtonNGUI steerButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
 			steerButton.onTouchUpInside += steeringWheelSensPressed;
 
-			UIButtonNGUI resetControlButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
-			resetControlButton.onTouchUpInside += controlTypePressed;
+			UIButtonNGUI controlTypeButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
+			controlTypeButton.onTouchUpInside += controlTypePressed;
 			
 			UIButtonNGUI saveButton = UIButtonNGUI.create(uiQualityChanger, "Empty Button.png", "Empty Button Down.png", 0, 0);
 			saveButton.onTouchUpInside += saveButtonPressed;
@@ -206,7 +206,7 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 
 			controlTypeText = text.addTextInstance("Steer By: ", 0, 0);
 			controlTypeText.textScale = 0.5f;
-			controlTypeText.parentUIObject = resetControlButton;
+			controlTypeText.parentUIObject = controlTypeButton;
 			controlTypeText.positionCenter();
 			controlTypeText.hidden = false;
 			
@@ -234,24 +234,23 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 			}
 
 
-			// This button and its mute names drive the metric/imperial units setting; nothing here
-			// touches sound.
-			muteText = text.addTextInstance("Sounds: Enabled", 0, 0);
-			muteText.textScale = 0.5f;
-			muteText.parentUIObject = muteButton;
-			muteText.positionCenter();
-			muteText.hidden = false;
+			// This button drives the metric/imperial units setting; nothing here touches sound.
+			unitsText = text.addTextInstance("Sounds: Enabled", 0, 0);
+			unitsText.textScale = 0.5f;
+			unitsText.parentUIObject = unitsButton;
+			unitsText.positionCenter();
+			unitsText.hidden = false;
 
 			if (PlayerPrefs.HasKey("units"))
 			{
 				// True means metric, false imperial.
-				muteText.text = PlayerPrefs.GetBool("units") ? "Units: Metric" : "Units: Imperial" ;
+				unitsText.text = PlayerPrefs.GetBool("units") ? "Units: Metric" : "Units: Imperial" ;
 			}	
 			else
 			{
 				// Default to metric units
 				PlayerPrefs.SetBool("units", true);
-				muteText.text =	"Units: Metric";
+				unitsText.text =	"Units: Metric";
 			}
 
 			
@@ -299,9 +298,9 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 			saveText.hidden = false;
 
 			// Children are added in display order, top to bottom.
-			panel.addChild(muteButton);
+			panel.addChild(unitsButton);
 			panel.addChild(steerButton);
-			panel.addChild(resetControlButton);
+			panel.addChild(controlTypeButton);
 			panel.addChild(saveButton);
 
 			panel.positionFromTopRight(0.25f, 0.05f);
@@ -315,7 +314,7 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 		else if (optionsMenuExists && !optionsMenuOpened)
 		{
 			panel.hidden = false;
-			muteText.hidden = false;
+			unitsText.hidden = false;
 			steerText.hidden = false;
 			controlTypeText.hidden = false;
 			saveText.hidden = false;
@@ -404,10 +403,10 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 		closeScoresText.hidden = true;
 	}
 
-	private void muteButtonPressed(UIButtonNGUI button)
+	private void unitsButtonPressed(UIButtonNGUI button)
 	{
 		PlayerPrefs.SetBool("units", !PlayerPrefs.GetBool("units"));
-		muteText.text = PlayerPrefs.GetBool("units") ? "Units: Metric" : "Units: Imperial" ;
+		unitsText.text = PlayerPrefs.GetBool("units") ? "Units: Metric" : "Units: Imperial" ;
 	}
 	
 	private void steeringWheelSensPressed(UIButtonNGUI button)
@@ -476,7 +475,7 @@ public class OnlineMainMenuGUI : MonoBehaviour {
 	private void saveButtonPressed(UIButtonNGUI button)
 	{
 		panel.hidden = true;
-		muteText.hidden = true;
+		unitsText.hidden = true;
 		steerText.hidden = true;
 		controlTypeText.hidden = true;
 		saveText.hidden = true;
