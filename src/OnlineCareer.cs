@@ -82,7 +82,7 @@ public class OnlineCareer : MonoBehaviour {
 	
 	private int randomDestination;
 	private int truckColorNum;
-	private int randomJobNumber;
+	private int offeredJobCount;
 	private int currentJobMoney;
 	
 	void Start (){
@@ -156,8 +156,8 @@ HZVideoAd.fetch("default");
 	
 	private void generateJob (){
 		// The cap is rerolled each call, so after 3 to 5 offers no more are given until a delivery
-		// resets randomJobNumber.
-		if (randomJobNumber >= Random.Range(3, 6)) 
+		// resets offeredJobCount.
+		if (offeredJobCount >= Random.Range(3, 6)) 
 		{
 			noMoreJobsLabel.SetActive(true);
 			nextJobButton.SetActive(false);
@@ -165,7 +165,7 @@ HZVideoAd.fetch("default");
 		}
 		else
 		{
-			randomJobNumber++;
+			offeredJobCount++;
 			randomDestination = Random.Range(0, destinations.Length);
 		
 			randomTrailer = Random.Range(0, trailers.Length);
@@ -250,12 +250,12 @@ HZVideoAd.fetch("default");
 	}
 	
 	/// <summary>
-	/// Resetting randomJobNumber is what restores job offers after the cap is hit.
+	/// Resetting offeredJobCount is what restores job offers after the cap is hit.
 	/// </summary>
 	public void trailerDelivered () {
 		vunglePlayAdIfAvailable();
 		onMission = false;
-		randomJobNumber = 0;
+		offeredJobCount = 0;
 		noMoreJobsLabel.SetActive(false);
 		nextJobButton.SetActive(true);
 		currentDestinationLabel.text = "Current destination: none";

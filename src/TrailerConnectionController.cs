@@ -4,7 +4,7 @@ public class TrailerConnectionController : MonoBehaviour {
 	
 	public bool showGUI;
 	
-	Collider ca;
+	Collider lastCollider;
 	
 	void Start () {
 		showGUI = false;
@@ -16,7 +16,7 @@ public class TrailerConnectionController : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c)
     {
-		ca = c;
+		lastCollider = c;
 		Debug.Log(c.name);
 		// A truck that already has a CharacterJoint is treated as hitched, so a second trigger
 		// entry adds no second joint.
@@ -33,45 +33,45 @@ public class TrailerConnectionController : MonoBehaviour {
 				// The trailer is parked kinematic, so it has to turn dynamic before the joint can
 				// pull it.
 				c.gameObject.transform.root.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-				var fj = transform.root.gameObject.AddComponent<CharacterJoint>();
-				fj.connectedBody = c.gameObject.transform.root.GetComponent<Rigidbody>();
+				var joint = transform.root.gameObject.AddComponent<CharacterJoint>();
+				joint.connectedBody = c.gameObject.transform.root.GetComponent<Rigidbody>();
 				
 				// Anchors are set only for these truck names; any other truck keeps the default
 				// anchor of the new joint.
 				if(transform.root.name == "Truck 1" || transform.root.name == "Truck 1 With 3D Display")
 				{
-					fj.anchor = new Vector3(0.01157027f, 1.408473f, -1.504915f);
+					joint.anchor = new Vector3(0.01157027f, 1.408473f, -1.504915f);
 				}
 				if(transform.root.name == "Truck 2")
 				{
-					fj.anchor = new Vector3(0.0f, 0.74f, -5.0f);
+					joint.anchor = new Vector3(0.0f, 0.74f, -5.0f);
 				}
 				
-				fj.axis.Set(1f,0f,0f);
-				fj.swingAxis.Set(0f,1f,0f);
+				joint.axis.Set(1f,0f,0f);
+				joint.swingAxis.Set(0f,1f,0f);
 				
 				// SoftJointLimit is a struct, so each limit is copied out, changed and assigned
 				// back, or the change is lost.
-				SoftJointLimit sj = fj.lowTwistLimit;
+				SoftJointLimit sj = joint.lowTwistLimit;
 				sj.limit = -5;
-				fj.lowTwistLimit = sj;
+				joint.lowTwistLimit = sj;
 				
-				sj = fj.highTwistLimit;
+				sj = joint.highTwistLimit;
 				sj.limit = 5;
-				fj.highTwistLimit = sj;
+				joint.highTwistLimit = sj;
 				
-				sj = fj.swing1Limit;
+				sj = joint.swing1Limit;
 				sj.limit = 110;
-				fj.swing1Limit = sj;
+				joint.swing1Limit = sj;
 				
-				sj = fj.swing2Limit;
+				sj = joint.swing2Limit;
 				sj.limit = 0;
-				fj.swing2Limit = sj;
+				joint.swing2Limit = sj;
 				
 				// Past these force and torque values Unity breaks the joint and removes it, which
 				// unhitches the trailer.
-				fj.breakForce = 25000;
-	            fj.breakTorque = 250000;
+				joint.breakForce = 25000;
+	            joint.breakTorque = 250000;
 				
 				c.gameObject.transform.root.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			}
@@ -84,42 +84,42 @@ public class TrailerConnectionController : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Needs ca set by an earlier trigger entry; otherwise ca is null here.
+	/// Needs lastCollider set by an earlier trigger entry; otherwise lastCollider is null here.
 	/// </summary>
 	void ConnectTrailer()
 	{
-		var fj = transform.root.gameObject.AddComponent<CharacterJoint>();
-		fj.connectedBody = ca.gameObject.transform.root.GetComponent<Rigidbody>();
+		var joint = transform.root.gameObject.AddComponent<CharacterJoint>();
+		joint.connectedBody = lastCollider.gameObject.transform.root.GetComponent<Rigidbody>();
 		
 		if(transform.root.name == "Truck 1")
 		{
-			fj.anchor = new Vector3(0.01157027f, 1.408473f, -1.504915f);
+			joint.anchor = new Vector3(0.01157027f, 1.408473f, -1.504915f);
 		}
 		if(transform.root.name == "Truck 2")
 		{
-			fj.anchor = new Vector3(0.0f, 0.74f, -5.0f);
+			joint.anchor = new Vector3(0.0f, 0.74f, -5.0f);
 		}
 		
-		fj.axis.Set(1f,0f,0f);
-		fj.swingAxis.Set(0f,1f,0f);
+		joint.axis.Set(1f,0f,0f);
+		joint.swingAxis.Set(0f,1f,0f);
 		
-		SoftJointLimit sj = fj.lowTwistLimit;
+		SoftJointLimit sj = joint.lowTwistLimit;
 		sj.limit = -5;
-		fj.lowTwistLimit = sj;
+		joint.lowTwistLimit = sj;
 		
-		sj = fj.highTwistLimit;
+		sj = joint.highTwistLimit;
 		sj.limit = 5;
-		fj.highTwistLimit = sj;
+		joint.highTwistLimit = sj;
 		
-		sj = fj.swing1Limit;
+		sj = joint.swing1Limit;
 		sj.limit = 110;
-		fj.swing1Limit = sj;
+		joint.swing1Limit = sj;
 		
-		sj = fj.swing2Limit;
+		sj = joint.swing2Limit;
 		sj.limit = 0;
-		fj.swing2Limit = sj;
+		joint.swing2Limit = sj;
 		
-		fj.breakForce = 25000;
-		fj.breakTorque = 250000;
+		joint.breakForce = 25000;
+		joint.breakTorque = 250000;
 	}
 }

@@ -8,7 +8,7 @@ public class TrailerConnectionMP : MonoBehaviour {
 	
 	public bool showGUI;
 	
-	Collider ca;
+	Collider lastCollider;
 	
 	// Use this for initialization
 	void Start () {
@@ -20,12 +20,12 @@ public class TrailerConnectionMP : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// ca is kept for ConnectTrailer. A joint is added only if the root has none, so there is one
-	/// hitch per truck. showGUI turns on for any collider.
+	/// lastCollider is kept for ConnectTrailer. A joint is added only if the root has none, so there
+	/// is one hitch per truck. showGUI turns on for any collider.
 	/// </summary>
 	void OnTriggerEnter ( Collider c  ) 
 	{
-		ca = c;
+		lastCollider = c;
 		Debug.Log(c.name);
 		if (this.gameObject.transform.root.gameObject.GetComponent<CharacterJoint>() == null && c.name == "Trailer Connection Point")
 		{
@@ -86,12 +86,12 @@ public class TrailerConnectionMP : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Uses ca from the last trigger enter, so a trigger must have fired first. It sets lower break
-	/// limits than OnTriggerEnter: force 25000, torque 250000.
+	/// Uses lastCollider from the last trigger enter, so a trigger must have fired first. It sets
+	/// lower break limits than OnTriggerEnter: force 25000, torque 250000.
 	/// </summary>
 	void ConnectTrailer(){
 		CharacterJoint joint = this.gameObject.transform.root.gameObject.AddComponent<CharacterJoint>();
-			joint.connectedBody = ca.gameObject.transform.root.GetComponent<Rigidbody>();
+			joint.connectedBody = lastCollider.gameObject.transform.root.GetComponent<Rigidbody>();
 			if(this.gameObject.transform.root.name == "Truck 1")
 			{
 				joint.anchor = new Vector3(0.01157027f, 1.408473f, -1.504915f);

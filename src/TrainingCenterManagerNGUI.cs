@@ -65,7 +65,7 @@ public class TrainingCenterManagerNGUI : MonoBehaviour {
 		"linens", "beverages", "office supplies"};
 	
 	void Start () {
-		randomJobNumber = 0;
+		offeredJobCount = 0;
 		//Hide garage doors if needed
 		if(PreviewLabs.PlayerPrefs.HasKey("careerGarageDemo"))
 		{
@@ -177,7 +177,7 @@ public class TrainingCenterManagerNGUI : MonoBehaviour {
 	{
 		onMission = false;
 		// Resets the offer count so the job board has offers again after each delivery.
-		randomJobNumber = 0;
+		offeredJobCount = 0;
 		noMoreJobsLabel.SetActive(false);
 		nextJobButton.SetActive(true);
 		
@@ -244,7 +244,7 @@ public class TrainingCenterManagerNGUI : MonoBehaviour {
 		trailers[randomTrailer].SetActive(false);
 		trailer.SetActive(false);
 	}
-	private int randomJobNumber;
+	private int offeredJobCount;
 	int currentJobMoney;
 	public int jobMoneyMultiplier = 1;
 	
@@ -254,14 +254,14 @@ public class TrainingCenterManagerNGUI : MonoBehaviour {
 	/// </summary>
 	void generateJob()
 	{
-		if(randomJobNumber >= Random.Range(3, 6))
+		if(offeredJobCount >= Random.Range(3, 6))
 		{
 			noMoreJobsLabel.SetActive(true);
 			nextJobButton.SetActive(false);
 			return;
 		}
 		
-		randomJobNumber++;
+		offeredJobCount++;
 		
 		// randomDestination and randomTrailer stay set until the next offer; AcceptJob and the
 		// cleanup methods use them.
