@@ -138,8 +138,8 @@ public class EuropeanRoadsCareerGameManager : MonoBehaviour
 				case 0:
 					truckMaterial.GetComponent<Renderer>().material.SetTexture("_MainTex", blueTex);
 					break;
-				case
-				1:truckMaterial.GetComponent<Renderer>().material.SetTexture("_MainTex", greenTex);
+				case 1:
+					truckMaterial.GetComponent<Renderer>().material.SetTexture("_MainTex", greenTex);
 					break;
 				case 2:
 					truckMaterial.GetComponent<Renderer>().material.SetTexture("_MainTex", blackTex);

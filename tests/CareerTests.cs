@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
-/// <summary>Jobs 12, 13 and 14: the career depot, the European roads career and the training centre.</summary>
+/// <summary>The career depot, the European roads career and the training centre.</summary>
 public class CareerTests {
 	static CareerGameManager Depot() {
 		CareerGameManager depot = Host.Build<CareerGameManager>("Career Game Manager");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: the timed courses, paused behind the objective panel until Start.</summary>
+/// <summary>The timed courses, paused behind the objective panel until Start.</summary>
 public class CourseTests {
 	[Fact]
 	public void CourseThreeIgnoresAWrongColliderAndSavesTheTimeAtTheTrailerConnectionPoint() {

@@ -9,7 +9,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 21 and 22: the level editor and the challenge maker.</summary>
+/// <summary>The level editor and the challenge maker.</summary>
 public class EditorTests {
 	static GameObject Prefab(string name, float size = 1) {
 		GameObject prefab = new GameObject(name);

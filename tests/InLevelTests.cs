@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6, 8, 10, 11 and 18: immediate-mode buttons, the training menu, the NGUI course,
+/// <summary>Immediate-mode buttons, the training menu, the NGUI course,
 /// the in-level pause menus and the touch layout.</summary>
 public class InLevelTests {
 	static void ClickGUI(Component script, float x, float y) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 27: the inventory example scripts.</summary>
+/// <summary>The inventory example scripts.</summary>
 public class InventoryTests {
 	static InvDatabase Database() {
 		InvDatabase db = new GameObject("Items").AddComponent<InvDatabase>();

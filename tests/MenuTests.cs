@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Jobs 1, 2, 3 and 7: the main menu, its options and best times, and the level select.</summary>
+/// <summary>The main menu, its options and best times, and the level select.</summary>
 public class MenuTests {
 	static GUIMainMenu MainMenu() {
 		GUIMainMenu menu = Host.Build<GUIMainMenu>("Main Menu");

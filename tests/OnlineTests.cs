@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
-/// <summary>Jobs 5, 23, 24, 25 and 26: the online menu, the lobby, networked vehicles, the online
+/// <summary>The online menu, the lobby, networked vehicles, the online
 /// career and the online vehicle choice.</summary>
 public class OnlineTests {
 	static NetworkTruck TruckPrefab() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: restore purchases and the remove-ads purchase against the unpaid store.</summary>
+/// <summary>Restore purchases and the remove-ads purchase against the unpaid store.</summary>
 public class PurchaseTests {
 	static RestorePurchasesController Controller() {
 		RestorePurchasesController store = Host.Build<RestorePurchasesController>("Restore Purchases Controller");

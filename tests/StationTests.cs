@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
-/// <summary>Jobs 15, 16 and 17: gas stations, toll stations and the dashboard.</summary>
+/// <summary>Gas stations, toll stations and the dashboard.</summary>
 public class StationTests {
 	static FuelTank Tank(float fuel, float capacity) {
 		FuelTank tank = new GameObject("FuelTank").AddComponent<FuelTank>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 19 and 20: cameras, aerodynamic drag, hitching and the tow connector.</summary>
+/// <summary>Cameras, aerodynamic drag, hitching and the tow connector.</summary>
 public class VehicleTests {
 	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f) {
 		Assert.True(Vector3.Distance(expected, actual) < tolerance, "expected " + expected + " but was " + actual);
