@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class ColliderBreakController : MonoBehaviour
 {
-	public ColliderBreakController()
-	{
-		
-	}
-	
 	/// <summary>
 	/// Unity calls this when a joint on this object breaks, and the mission is then failed. It
 	/// needs a scene object named exactly "Career Game Manager".

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class ColliderBreakControllerNGUI : MonoBehaviour
 {
-	public ColliderBreakControllerNGUI()
-	{
-		
-	}
-	
 	/// <summary>
 	/// The training-centre version of the break handler. It looks up "Training Center Manager NGUI"
 	/// by exact name.

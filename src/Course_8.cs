@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Same flow as Course_7, but saves under the course 8 key and continues to Course_8's successor.
+/// Same flow as Course_7, but saves under the course 8 key and continues to Course_9.
 /// </summary>
 public class Course_8 : MonoBehaviour
 {	

@@ -33,7 +33,7 @@ public class Player : MonoBehaviour {
 			CarDynamics cd = truckMain.AddComponent<CarDynamics>();
 			cd.centerOfMass = centerOfMass;
 			cd.physicMaterials = new MyPhysicMaterial[5];
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < cd.physicMaterials.Length; i++)
 			{
 				cd.physicMaterials[i] = new MyPhysicMaterial();
 				cd.physicMaterials[i].physicMaterial = physicsMaterials[i];

@@ -9,7 +9,7 @@ public class Sync : MonoBehaviour {
 	public NetworkView nw;
 	
 	private Vector3 trueLoc = Vector3.zero; //varriable to store true position
-	private Quaternion trueRot = new Quaternion(1, 2, 3, 4); //variable to store true rotation
+	private Quaternion trueRot = Quaternion.identity; //variable to store true rotation
 	
 	
 	/// <summary>
