@@ -69,7 +69,8 @@ public class Course_Manager_NGUI : MonoBehaviour
 	{
 		//show victory stuff;
         startButton.SetActive(true);
-        // The button stays shown with the results but takes no second Start, which would restart the clock.
+        // The button stays shown with the results but takes no second Start, which would restart
+        // the clock.
         startButton.GetComponent<UIButton>().isEnabled = false;
 		// Any collider entering this trigger completes the course; no name is checked here.
 		nextLevelButton.SetActive(true);

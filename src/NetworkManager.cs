@@ -121,8 +121,8 @@ public class NetworkManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Closes the connecting window opened by ConnectToServer or connectTo and shows the error text in the
-	/// status label.
+	/// Closes the connecting window opened by ConnectToServer or connectTo and shows the error text
+	/// in the status label.
 	/// </summary>
 	void OnFailedToConnect (NetworkConnectionError error){
 		Debug.Log(error.ToString());
